@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Replies named Recharge, RtRecharge or RtRechargeFinish resolve here by reflection.
+/// </summary>
+public class CommandRecharge : CommandBase {
+
+    public override void Init()
+    { }
+
+    public void Recharge()
+    {
+    }
+    public void RtRecharge()
+    {
+    }
+    public void RtRechargeFinish()
+    {
+    }
+}

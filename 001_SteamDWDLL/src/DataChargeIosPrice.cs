@@ -1,0 +1,6 @@
+public class DataChargeIosPrice
+{
+    public string ID;
+    public string flag;
+    public string price;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DataLanguage
+{
+    public void Init()
+    {
+        
+    }
+
+    public void Clear()
+    {
+
+    }
+}

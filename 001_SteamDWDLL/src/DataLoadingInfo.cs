@@ -1,0 +1,6 @@
+public class DataLoadingInfo
+{
+    public int type;
+    public string address;
+    public int version;
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Init and Clear hold no state and do nothing here.
+/// </summary>
+public class YJDataCharacterWardrobe
+{
+    public void Init()
+    {
+    }
+
+    public void Clear()
+    {
+    }
+}

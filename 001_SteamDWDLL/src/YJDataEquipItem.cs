@@ -1,0 +1,6 @@
+/// <summary>
+/// Holder class with no fields or behaviour.
+/// </summary>
+public class YJDataEquipItem
+{
+}
