@@ -128,7 +128,7 @@ public class CommandLogin : CommandBase {
         }
     }
 
-    public void SDKLogin(string _package, long _version, string _deviceID, int _channel, string _sdkUnionid ,string _token)
+    public void SDKLogin(string _package, long _version, string _deviceID, int _channel, string _sdkUnionid ,string _token = "")
     {
         LoginProtocolClient.CS_SDKLogin temp = new LoginProtocolClient.CS_SDKLogin();
         temp.packagename = _package;
@@ -307,7 +307,7 @@ public class CommandLogin : CommandBase {
         if (_buff.result == 0)
         {
 
-            foreach (LoginDWDLL.BillBoard iter in _buff.BillBoardlist)
+            foreach (TalsaTo.BillBoard iter in _buff.BillBoardlist)
             {
                 // Several notices may match. Each one opens a tip, except for -23, where the first
                 // notice for this package opens and returns.

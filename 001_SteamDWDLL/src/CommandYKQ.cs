@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameProtocolClient;
+using RenveVik;
 
 /// <summary>
 /// 命令

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class ConfigDefYJ
 {
+    public enum SeverActivityType { IadShow = YJDataActivityDef.TYPE_PLAY_IAD_VIDEO, IadAction = YJDataActivityDef.TYPE_CLICK_IAD_VIDEO }  //广告活动type的取值
     /// <summary>
     /// Keep fields spelled exactly as here, including stroyReset and stroyLastIcon, or loading
     /// stops filling them.

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class ConfigDefYKQ
 {
+    public enum YKQVideoType { HY = YKQDataVideoDef.TYPE_HY, FL = YKQDataVideoDef.TYPE_FL, ZC = YKQDataVideoDef.TYPE_ZC }  //YKQVideo.videotype的取值
     /// <summary>
     /// One row of the event table. It is serializable, so each field name is the key it binds to in
     /// the data, and renaming a field breaks loading.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ConfigDefYKQ;
+using static ConfigDefYKQ;
 
 public class ConfigYKQ
 {

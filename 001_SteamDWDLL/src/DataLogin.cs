@@ -95,6 +95,15 @@ public class DataLogin
         return false;
     }
 
+    public bool IsSHANZHUChannel()
+    {
+        if (platformType == DataLoginDef.PLATFORM_TYPE_SHANZHU)
+        {
+            return true;
+        }
+        return false;
+    }
+
     public bool IsALVITIAChannel()
     {
         if (platformType == DataLoginDef.PLATFORM_TYPE_ALVITIA)

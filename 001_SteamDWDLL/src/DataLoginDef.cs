@@ -15,6 +15,7 @@ public class DataLoginDef
     public const int PLATFORM_TYPE_FB = 7;                                  //FB版本
     public const int PLATFORM_TYPE_HUAWEI = 12;                          //华为SDK
     public const int PLATFORM_TYPE_XDNA = 16;                               //正常服SDK
+    public const int PLATFORM_TYPE_SHANZHU = 17;                            //山竹SDK
     public const int PLATFORM_TYPE_ALVITIA = 18;
 
 }

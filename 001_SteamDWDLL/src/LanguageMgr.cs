@@ -92,7 +92,7 @@ public class LanguageMgr
     /// General, SDK, Login and Loading use the fixed scenes 1, 5, 2 and 3, all on page 0. Keep them
     /// in step with the per-story classes, which use scene 4.
     /// </summary>
-    public string General(int _index, List<string> _stringList)
+    public string General(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = null;
         if (MyGirl.dataMgr.stroy.IsYKQ())

@@ -18,7 +18,7 @@ public class LanguageYKQ
     /// Otherwise the text goes through MyGirl.language.GetString, so "&lt;?&gt;" markers are filled
     /// from _stringList.
     /// </summary>
-    public string Bag(int _index, List<string> _stringList)
+    public string Bag(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 1, _index);
         if (languageInfo != null)
@@ -28,7 +28,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Equip(int _index, List<string> _stringList)
+    public string Equip(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 2, _index);
         if (languageInfo != null)
@@ -38,7 +38,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Error(int _index, List<string> _stringList)
+    public string Error(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 3, _index);
         if (languageInfo != null)
@@ -58,7 +58,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string GameSet(int _index, List<string> _stringList)
+    public string GameSet(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 5, _index);
         if (languageInfo != null)
@@ -68,7 +68,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Index(int _index, List<string> _stringList)
+    public string Index(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 6, _index);
         if (languageInfo != null)
@@ -118,7 +118,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Calendar(int _index, List<string> _stringList)
+    public string Calendar(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 11, _index);
         if (languageInfo != null)
@@ -128,7 +128,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string StroyLine(int _index, List<string> _stringList)
+    public string StroyLine(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 12, _index);
         if (languageInfo != null)
@@ -138,7 +138,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string BuyPower(int _index, List<string> _stringList)
+    public string BuyPower(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 13, _index);
         if (languageInfo != null)
@@ -148,7 +148,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Event(int _index, List<string> _stringList)
+    public string Event(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 14, _index);
         if (languageInfo != null)
@@ -168,7 +168,7 @@ public class LanguageYKQ
         return "";
     }
 
-    public string Shop(int _index, List<string> _stringList)
+    public string Shop(int _index, List<string> _stringList = null)
     {
         ConfigDefLanguage.LanguageInfo languageInfo = MyGirl.configMgr.language.GetYKQLanguage(4, 16, _index);
         if (languageInfo != null)

@@ -3,9 +3,7 @@ using UnityEngine.Networking;
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using ExitGames.Client.Photon;
 using System;
-using Common;
 using DG.Tweening;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using ConfigDefYJ;
+using static ConfigDefYJ;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,7 +20,7 @@ public class LoadingRes {
     /// be queued. It also returns true with a size of 0 after showing a tip when a name has no
     /// config entry. Callers must look at GetDownloadResSize to tell the two apart.
     /// </summary>
-    public bool IsLoadingRes(List<string> _videoList,List<string> _audioList,List<string> _pictureList) {
+    public bool IsLoadingRes(List<string> _videoList,List<string> _audioList = null,List<string> _pictureList = null) {
         needDownloadResSize = 0.0f;
         resDic = new Dictionary<string,float>();
 

@@ -3,8 +3,6 @@ using UnityEngine.Networking;
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using ExitGames.Client.Photon;
-using Common;
 using UnityEngine.UI;
 
 /// <summary>

@@ -200,7 +200,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
 
 
     //网络视频
-    public void SetUrlFrame(string _url, bool _isLoop, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetUrlFrame(string _url, bool _isLoop = false, long _startFrame = (long)-1, long _endFrame = (long)-1)
     {
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {

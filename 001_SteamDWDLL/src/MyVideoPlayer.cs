@@ -175,7 +175,7 @@ public class MyVideoPlayer : MonoBehaviour
     }
 
     //准备VideoClip
-    public void SetVideoClip(VideoClip _clip, bool _isLoop, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetVideoClip(VideoClip _clip, bool _isLoop = true, long _startFrame = (long)-1, long _endFrame = (long)-1)
     {
         // Ignored unless Init chose VideoClip; seeking waits for PrepareComplete.
         if (videoPlayer != null && videoPlayer.source == VideoSource.VideoClip && _clip != null)

@@ -813,4 +813,52 @@ public class NetCallbackYJ : MessageHandler
   public override void onSC_PlayerRankList(object session, SC_PlayerRankList message)
   {
   }
+
+  public override void onSC_PlayerScheduleList(object session, SC_PlayerScheduleList message)
+  {
+  }
+
+  public override void onSC_PlayerScheduleNext(object session, SC_PlayerScheduleNext message)
+  {
+  }
+
+  public override void onSC_PlayerScheduleFinish(object session, SC_PlayerScheduleFinish message)
+  {
+  }
+
+  public override void onSC_PlayerScheduleProceed(object session, SC_PlayerScheduleProceed message)
+  {
+  }
+
+  public override void onSC_PlayerSetSchedule(object session, SC_PlayerSetSchedule message)
+  {
+  }
+
+  public override void onSC_PlayerScheduleRemove(object session, SC_PlayerScheduleRemove message)
+  {
+  }
+
+  public override void onSC_PlayerWorkPlanList(object session, SC_PlayerWorkPlanList message)
+  {
+  }
+
+  public override void onSC_PlayerWorkPlanUpdate(object session, SC_PlayerWorkPlanUpdate message)
+  {
+  }
+
+  public override void onSC_PlayerWorkPlanReward(object session, SC_PlayerWorkPlanReward message)
+  {
+  }
+
+  public override void onSC_PlayerPhoneAdd(object session, SC_PlayerPhoneAdd message)
+  {
+  }
+
+  public override void onSC_PlayerTaskList(object session, SC_PlayerTaskList message)
+  {
+  }
+
+  public override void onSC_PlayerTaskReward(object session, SC_PlayerTaskReward message)
+  {
+  }
 }

@@ -1,5 +1,5 @@
 using System.Collections;
-using GameProtocolClient;
+using RenveVik;
 using UnityEngine;
 
 /// <summary>
@@ -636,6 +636,158 @@ public class NetCallbackYKQ : MessageHandler
 	}
 
 	public override void onSC_CheckProtocol(object session, SC_CheckProtocol message)
+	{
+	}
+
+	public override void onSC_PlayerWechatStartTime(object session, SC_PlayerWechatStartTime message)
+	{
+	}
+
+	public override void onSC_PlayerWechatFinishTime(object session, SC_PlayerWechatFinishTime message)
+	{
+	}
+
+	public override void onSC_PlayerWechatStart(object session, SC_PlayerWechatStart message)
+	{
+	}
+
+	public override void onSC_PlayerWechatFinish(object session, SC_PlayerWechatFinish message)
+	{
+	}
+
+	public override void onSC_PlayerPhoneFinish(object session, SC_PlayerPhoneFinish message)
+	{
+	}
+
+	public override void onSC_PlayerPhoneStart(object session, SC_PlayerPhoneStart message)
+	{
+	}
+
+	public override void onSC_BillActivityAddList(object session, SC_BillActivityAddList message)
+	{
+	}
+
+	public override void onSC_UnlockPlayerFastWX(object session, SC_UnlockPlayerFastWX message)
+	{
+	}
+
+	public override void onSC_NewMailNotify(object session, SC_NewMailNotify message)
+	{
+	}
+
+	public override void onSC_MailList(object session, SC_MailList message)
+	{
+	}
+
+	public override void onSC_ReadMail(object session, SC_ReadMail message)
+	{
+	}
+
+	public override void onSC_GetMailAttachment(object session, SC_GetMailAttachment message)
+	{
+	}
+
+	public override void onSC_DeleteMail(object session, SC_DeleteMail message)
+	{
+	}
+
+	public override void onSC_PlayerRankList(object session, SC_PlayerRankList message)
+	{
+	}
+
+	public override void onSC_PlayerFavoriteList(object session, SC_PlayerFavoriteList message)
+	{
+	}
+
+	public override void onSC_RollLotteryCharacter(object session, SC_RollLotteryCharacter message)
+	{
+	}
+
+	public override void onSC_RollLotteryEquip(object session, SC_RollLotteryEquip message)
+	{
+	}
+
+	public override void onSC_PlayerCharacterList(object session, SC_PlayerCharacterList message)
+	{
+	}
+
+	public override void onSC_PlayerCharacterAdd(object session, SC_PlayerCharacterAdd message)
+	{
+	}
+
+	public override void onSC_PlayerCharacterLevelUp(object session, SC_PlayerCharacterLevelUp message)
+	{
+	}
+
+	public override void onSC_SynthesisItem(object session, SC_SynthesisItem message)
+	{
+	}
+
+	public override void onSC_PlayerUseExpItem(object session, SC_PlayerUseExpItem message)
+	{
+	}
+
+	public override void onSC_PlayerChangeSkin(object session, SC_PlayerChangeSkin message)
+	{
+	}
+
+	public override void onSC_PlayerInstanceList(object session, SC_PlayerInstanceList message)
+	{
+	}
+
+	public override void onSC_PlayerInstanceAdd(object session, SC_PlayerInstanceAdd message)
+	{
+	}
+
+	public override void onSC_PlayerFinishInstance(object session, SC_PlayerFinishInstance message)
+	{
+	}
+
+	public override void onSC_CharacterFavorRankList(object session, SC_CharacterFavorRankList message)
+	{
+	}
+
+	public override void onSC_LastCharacterFavorRankList(object session, SC_LastCharacterFavorRankList message)
+	{
+	}
+
+	public override void onSC_CharacterFavor(object session, SC_CharacterFavor message)
+	{
+	}
+
+	public override void onSC_ModifyName(object session, SC_ModifyName message)
+	{
+	}
+
+	public override void onSC_Invitation(object session, SC_Invitation message)
+	{
+	}
+
+	public override void onSC_InvitationClothUnlock(object session, SC_InvitationClothUnlock message)
+	{
+	}
+
+	public override void onSC_InvitationLable(object session, SC_InvitationLable message)
+	{
+	}
+
+	public override void onSC_PlayerInvitationInfo(object session, SC_PlayerInvitationInfo message)
+	{
+	}
+
+	public override void onSC_PlayerVipInfo(object session, SC_PlayerVipInfo message)
+	{
+	}
+
+	public override void onSC_PlayerVipReward(object session, SC_PlayerVipReward message)
+	{
+	}
+
+	public override void onSC_ProcessDaily(object session, SC_ProcessDaily message)
+	{
+	}
+
+	public override void onSC_FinishDaily(object session, SC_FinishDaily message)
 	{
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LITJson;
 
 /// <summary>
 /// Pop-up manager. Each page kind is created once under canvasRoot and reused until Clear. All

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LITJson;
 
 /// <summary>
 /// Confirm dialog. Each button runs the matching shared callback in SceneTip, which then clears if

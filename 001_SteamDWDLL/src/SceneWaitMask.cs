@@ -113,7 +113,7 @@ public class SceneWaitMask : MonoBehaviour
         }
     }
 
-    public void SetData(Transform _root, float _posZ)
+    public void SetData(Transform _root, float _posZ = 0.0f)
     {
         root = _root;
         posZ = _posZ;

@@ -8,6 +8,7 @@ using UnityEngine;
 /// </summary>
 public class YJDataActivity
 {
+    public enum ItemState { CANNOT_GET = YJDataActivityDef.STATE_RUNING, CAN_GET = YJDataActivityDef.STATE_FINISH, GETED = YJDataActivityDef.STATE_PRIZE }  //活动项state的取值
     private List<YJDataActivityItem> itemList = new List<YJDataActivityItem>();
   
     public void Init()

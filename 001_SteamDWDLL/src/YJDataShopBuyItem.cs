@@ -3,6 +3,7 @@ using UnityEngine;
 //商城购买物品
 public class YJDataShopBuyItem
 {
+    public enum PriceType { RMB = YJDataShopDef.PRICE_TYPE_RMB, DIAMOND = YJDataShopDef.PRICE_TYPE_DIAMOND, MONEY = YJDataShopDef.PRICE_TYPE_MONEY }  //priceType的取值
     public int ID;                      //物品ID
     public int type;                    //物品类型 : 1-RMB 2-钻石 3-虚拟货币
     public string appleID;              //IOS内购商品ID

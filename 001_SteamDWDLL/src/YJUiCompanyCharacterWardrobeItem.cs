@@ -188,7 +188,7 @@ public class YJUiCompanyCharacterWardrobeItem : MonoBehaviour
                     icon.sprite = MyGirl.sceneMgr.yj.ui.company.characterWardrobe.itemIconSpriteList[i];
                     icon.SetNativeSize();
 
-                    if(wardrobeConfig.type == YJHelper.YJCharacterWardrobeType.V)
+                    if(wardrobeConfig.type == YJDataCharacterWardrobeDef.TYPE_VIDEO)
                     {
                         videoIcon.gameObject.SetActive(true);
                         isVideoSkin = true;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ConfigDefYJ;
+using static ConfigDefYJ;
 using TalsaTo;
 
 /// <summary>

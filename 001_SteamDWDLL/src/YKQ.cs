@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using LITJson;
 
 /// <summary>
 /// Scene root for story mode. Init builds the subsystems and then asks for player info; every other

@@ -16,7 +16,7 @@ public class YKQDataActivity {
     /// A null array leaves the current list alone. Any other array, even an empty one, replaces the
     /// whole list.
     /// </summary>
-    public void SaveActivityList(GameDWDLL.PlayerBillActivity[] _data) {
+    public void SaveActivityList(TalsaTo.PlayerBillActivity[] _data) {
         if (_data != null) {
             itemList.Clear();
             for (int i = 0; i < _data.Length; i++) {

@@ -25,7 +25,7 @@ public class YKQDataCalendar
     /// overwritten, so a second save for the same week is ignored unless it resets. A null _info
     /// still caches the week, with an empty event list.
     /// </summary>
-    public void SaveCalendar(int _week, GameDWDLL.ScheduleInfo[] _info, int _isReset)
+    public void SaveCalendar(int _week, TalsaTo.ScheduleInfo[] _info, int _isReset)
     {
         if (_isReset == 1)
         {
@@ -83,7 +83,7 @@ public class YKQDataCalendar
     /// Appends without checking whether the slot is already taken. If the current week is not
     /// cached, the returned event has all fields 0 and is stored nowhere.
     /// </summary>
-    public YKQDataCalendarWeek.CalendarEvent AddCurrentWeekCalendar(GameDWDLL.ScheduleInfo _info)
+    public YKQDataCalendarWeek.CalendarEvent AddCurrentWeekCalendar(TalsaTo.ScheduleInfo _info)
     {
         if (weekList != null)
         {
@@ -184,7 +184,7 @@ public class YKQDataCalendar
         }
     }
 
-    public void SaveCurrentEventState(GameDWDLL.ScheduleInfo _data)
+    public void SaveCurrentEventState(TalsaTo.ScheduleInfo _data)
     {
         if (_data != null && weekList != null)
         {

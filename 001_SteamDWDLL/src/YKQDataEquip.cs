@@ -20,7 +20,7 @@ public class YKQDataEquip
     /// <summary>
     /// A null array leaves the list as it is, while an empty array empties it.
     /// </summary>
-    public void SaveEquipList(GameDWDLL.ItemInfo[] _data)
+    public void SaveEquipList(TalsaTo.ItemInfo[] _data)
     {
         if (_data != null)
         {
@@ -40,7 +40,7 @@ public class YKQDataEquip
     /// Counts for an ID already held are added to that entry. This method does not remove entries
     /// whose count is zero or less.
     /// </summary>
-    public void AddEquip(GameDWDLL.ItemInfo[] _data)
+    public void AddEquip(TalsaTo.ItemInfo[] _data)
     {
         if ( _data != null )
         {
@@ -61,7 +61,7 @@ public class YKQDataEquip
     /// <summary>
     /// Returns true when the count was merged into an existing entry.
     /// </summary>
-    bool CheckAdd(GameDWDLL.ItemInfo _data)
+    bool CheckAdd(TalsaTo.ItemInfo _data)
     {
         for (int i = 0; i < equipList.Count; i++)
         {
@@ -78,7 +78,7 @@ public class YKQDataEquip
     /// Subtracts everything first, then sweeps backwards so RemoveAt does not skip entries. Entries
     /// at zero or below are removed. IDs not held are ignored.
     /// </summary>
-    public void DelEquip(GameDWDLL.ItemInfo[] _data)
+    public void DelEquip(TalsaTo.ItemInfo[] _data)
     {
         if (_data != null)
         {
@@ -96,7 +96,7 @@ public class YKQDataEquip
         }
     }
 
-    void CheckDel(GameDWDLL.ItemInfo _data)
+    void CheckDel(TalsaTo.ItemInfo _data)
     {
         for (int i = 0; i < equipList.Count; i++)
         {
@@ -112,7 +112,7 @@ public class YKQDataEquip
     /// Entries with a count of zero are skipped. The sweep afterwards removes any entry left at
     /// zero or below.
     /// </summary>
-    public void Reward(GameDWDLL.ItemInfo[] _data)
+    public void Reward(TalsaTo.ItemInfo[] _data)
     {
         if (_data != null)
         {
@@ -184,6 +184,8 @@ public class YKQDataEquip
 
 public class YKQDataEquipItem
 {
+    public enum UseMode { CHAT = YJDataEquipDef.MODE_USE }  //YKQEquip.mode：可使用（打开使用界面）
+    public enum UseType { NULL = YJDataEquipDef.USE_TYPE_NORMAL, WEIXIN = YJDataEquipDef.USE_TYPE_WEIXIN }  //YKQEquip.useType
     public int ID;
     public int count;
     public int type;

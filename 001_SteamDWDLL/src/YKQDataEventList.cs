@@ -23,7 +23,7 @@ public class YKQDataEventList
     /// A null array leaves the list as it is. If config has no entry for an ID, type and isBg stay
     /// 0 and both limit lists stay empty, so no category getter returns that entry.
     /// </summary>
-    public void SaveEventList(GameDWDLL.AffairInfo[] _data)
+    public void SaveEventList(TalsaTo.AffairInfo[] _data)
     {
         if (_data != null)
         {

@@ -26,7 +26,7 @@ public class YKQDataLive
     /// <summary>
     /// A null message keeps the previous notice.
     /// </summary>
-    public void SaveInfo(GameProtocolClient.SC_BillBoard _data)
+    public void SaveInfo(RenveVik.SC_BillBoard _data)
     {
         if ( _data != null )
         {

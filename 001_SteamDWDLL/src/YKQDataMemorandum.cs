@@ -21,7 +21,7 @@ public class YKQDataMemorandum
     /// A null array leaves the list as it is. The type comes from week-task config and stays 0 when
     /// config has no entry.
     /// </summary>
-    public void SaveMemorandumList(GameDWDLL.WorkPlanInfo[] _data)
+    public void SaveMemorandumList(TalsaTo.WorkPlanInfo[] _data)
     {
         if (_data != null)
         {
@@ -50,7 +50,7 @@ public class YKQDataMemorandum
     /// Matches entries only by index and changes only state and finishTime. Indexes not already
     /// stored are ignored, so no task is added here.
     /// </summary>
-    public void UpdateMemorandum(GameDWDLL.WorkPlanInfo[] _data)
+    public void UpdateMemorandum(TalsaTo.WorkPlanInfo[] _data)
     {
         if (_data != null)
         {

@@ -21,7 +21,7 @@ public class YKQDataPhone
     /// <summary>
     /// A null array keeps the records, while an empty array clears them.
     /// </summary>
-    public void SaveRecordList(GameDWDLL.StoryInfo[] _data)
+    public void SaveRecordList(TalsaTo.StoryInfo[] _data)
     {
         if (_data != null)
         {
@@ -37,7 +37,7 @@ public class YKQDataPhone
     /// Null entries are skipped. The choices are copied into a new list, and a null selectlist
     /// gives an empty list.
     /// </summary>
-    void SaveRecord(GameDWDLL.StoryInfo _data)
+    void SaveRecord(TalsaTo.StoryInfo _data)
     {
         if (_data != null)
         {

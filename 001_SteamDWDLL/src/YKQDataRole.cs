@@ -5,6 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class YKQDataRole
 {
+    public enum PriceType { MONEY = YKQDataShopDef.PRICE_TYPE_MONEY, DIAMOND = YKQDataShopDef.PRICE_TYPE_DIAMOND, RMB = YKQDataShopDef.PRICE_TYPE_RMB }  //商品subtype的取值
     public int isLinkPhone;
     public int isLinkWeiXin;
     public int firstVideoID;
@@ -58,7 +59,7 @@ public class YKQDataRole
     /// <summary>
     /// Overwrites every stat, and _info must not be null. The event list is left as it is.
     /// </summary>
-    public void SaveRoleInfo(GameDWDLL.PlayerInfo _info)
+    public void SaveRoleInfo(TalsaTo.PlayerInfo _info)
     {
         isLinkPhone = _info.linkphone;
         isLinkWeiXin = _info.linkwx;
@@ -98,7 +99,7 @@ public class YKQDataRole
     /// Adds signed amounts without clamping to the max fields. For example, money 100 with a reward
     /// of -30 gives 70. Power and all maxima are left unchanged.
     /// </summary>
-    public void SaveRewardInfo(GameDWDLL.Reward _info)
+    public void SaveRewardInfo(TalsaTo.Reward _info)
     {
         myDiamond += _info.crystal;
         myMoney += _info.money;
@@ -114,7 +115,7 @@ public class YKQDataRole
     /// <summary>
     /// A null array keeps the previous events.
     /// </summary>
-    public void SaveEventList(GameDWDLL.EventInfo[] _info)
+    public void SaveEventList(TalsaTo.EventInfo[] _info)
     {
         if (_info != null)
         {

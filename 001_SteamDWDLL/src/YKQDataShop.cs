@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameDWDLL;
+using TalsaTo;
 
 /// <summary>
 /// Holds the server lists of first-purchase IDs and purchase counts.

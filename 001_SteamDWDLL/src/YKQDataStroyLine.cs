@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDWDLL;
+using TalsaTo;
 
 /// <summary>
 /// The current event and the set of unlocked event IDs.

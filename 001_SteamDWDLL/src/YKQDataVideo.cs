@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameDWDLL;
+using TalsaTo;
 
 /// <summary>
 /// videoList holds every owned ID. addList holds IDs added since the last ClearAddList, which the

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameDWDLL;
+using TalsaTo;
 
 /// <summary>
 /// Same behaviour as YKQDataVideo without the type check. videoList and addList keep those names

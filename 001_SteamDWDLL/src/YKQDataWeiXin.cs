@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameDWDLL;
+using TalsaTo;
 
 /// <summary>
 /// Chat records, one per story, each with its chosen selections.

@@ -3,6 +3,12 @@ using UnityEngine;
 //UI总类
 public class YKQUi : MonoBehaviour
 {
+    //指引界面类型（YKQGuide.page，从1开始）
+    public enum _Page
+    {
+        PAGE_INDEX = 1, PAGE_CALENDAR, PAGE_EVENT, PAGE_ROLE_INFO, PAGE_SETTLEMENT, PAGE_STROY_DIALOGUE,
+        PAGE_STROY_SELECT_LIST, PAGE_WARDROBE, PAGE_EQUIP_USE, PAGE_BAG, PAGE_DAILY, PAGE_STROY_LINE,
+    }
     public YKQUiIndex index;
     public YKQUiCalendar calendar;
     public YKQUiStroy stroy;

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using MyGirl;
+using static MyGirl;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

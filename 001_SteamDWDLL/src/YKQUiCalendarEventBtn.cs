@@ -1,5 +1,5 @@
 using DG.Tweening;
-using MyGirl;
+using static MyGirl;
 using UnityEngine;
 using UnityEngine.UI;
 

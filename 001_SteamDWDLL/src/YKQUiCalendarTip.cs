@@ -1,4 +1,4 @@
-using MyGirl;
+using static MyGirl;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using MyGirl;
+using static MyGirl;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,6 +8,12 @@ using UnityEngine.UI;
 /// </summary>
 public class YKQUiMemorandum : MonoBehaviour 
 {
+    //任务类型（YKQWeekTask.type，0为无配置）
+    public enum MEMORANDUM_TYPE { JOB = 1, EVENT = 2 }
+
+    //任务状态（YKQDataMemorandumItem.state）
+    public enum TaskState { Runing = YKQDataMemorandumDef.STATE_RUNING, Finsh = YKQDataMemorandumDef.STATE_FINISH, Get = YKQDataMemorandumDef.STATE_PRIZE, Timeout = YKQDataMemorandumDef.STATE_OVER_TIME }
+
     //备忘录标题
     public Text prizeTitleText;
 

@@ -74,7 +74,7 @@ public class YKQUiPrizeTip : MonoBehaviour {
 	/// <summary>
 	/// Must run before any tip is requested, because without a root CreateTip returns null.
 	/// </summary>
-	public void SetData( Transform _root, float _tipZ) {
+	public void SetData( Transform _root, float _tipZ = 0.0f) {
 
 		root									= _root;
 

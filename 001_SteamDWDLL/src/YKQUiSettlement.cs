@@ -178,7 +178,7 @@ public class YKQUiSettlement : MonoBehaviour
     /// row 1. Values beyond the row count are dropped. Unused rows keep their earlier state, so
     /// Clear must run first.
     /// </summary>
-    public void SetRewardData(GameDWDLL.Reward _reward, GameDWDLL.ItemInfo[] _equip)
+    public void SetRewardData(TalsaTo.Reward _reward, TalsaTo.ItemInfo[] _equip)
     {
         if (_reward != null && roleItemList != null)
         {

@@ -132,7 +132,7 @@ public class YKQUiShopBuyPageItem : MonoBehaviour {
                     pos.x = pos.x - diamondIcon.rectTransform.rect.width / 2;
                     priceText.text = GetPrice().ToString();
                 } else if(equipData.subtype == 1) {
-                    if(MyGirl.dataMgr.login.GetChannel()==(int)GlobalDef.LoginChannel.SteamChannel) {
+                    if(MyGirl.dataMgr.login.GetChannel()==DataLoginDef.PLATFORM_TYPE_ALVITIA) {
                         rmbPriceText.text = buyItemData.price.ToString()+"¥";
                     }
                     else {

@@ -153,7 +153,7 @@ public class YKQUiSign : MonoBehaviour {
         }
         // A day that ends a week, with signType Sign, moves the view to the next week. Day 14
         // gives week 2.
-        if(MyGirl.sceneMgr.ykq.data.sign.day > 0 && MyGirl.sceneMgr.ykq.data.sign.day % WEEK_DAY == 0 && MyGirl.sceneMgr.ykq.data.sign.signType == (int)GlobalDef.SignType.Sign) {
+        if(MyGirl.sceneMgr.ykq.data.sign.day > 0 && MyGirl.sceneMgr.ykq.data.sign.day % WEEK_DAY == 0 && MyGirl.sceneMgr.ykq.data.sign.signType == YJDataSignDef.TYPE_ALREADY_SIGN) {
             currentWeek += 1;
             showWeek += 1;
         }

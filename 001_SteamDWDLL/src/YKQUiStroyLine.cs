@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using ConfigDefYKQ;
-using DataDefYKQ;
+using static ConfigDefYKQ;
 
 /// <summary>
 /// Timeline screen: Init builds every item and link once from config, and Show and UpdateUi only

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using ConfigDefYKQ;
-using DataDefYKQ;
+using static ConfigDefYKQ;
 
 /// <summary>
 /// One timeline node. A merged last item (isLast) stands for every ID in the final column and has

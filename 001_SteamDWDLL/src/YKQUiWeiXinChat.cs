@@ -313,7 +313,7 @@ public class YKQUiWeiXinChat : MonoBehaviour
             for (int i = 0; i < stroyData.textselect.Count; i++)
             {
                 bool isShow = false;
-                ZL_StringCodeDef.AnalysisResult result = null;
+                ZL_StringCodeDef.AnalysisResult result = default;
 
                 // A choice with no func is always shown. With a func, it shows only when the func
                 // parses as IF or IF_EXPRESSION and is true.

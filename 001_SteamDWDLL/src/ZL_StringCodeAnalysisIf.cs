@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PELDEREN;
-using ZC;
 
 /// <summary>
 /// Evaluates a condition string in three passes. Each comparison is turned into "True" or "False",

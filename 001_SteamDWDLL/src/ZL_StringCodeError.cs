@@ -1,6 +1,4 @@
 using UnityEngine;
-using PELDEREN;
-using ZC;
 
 public class ZL_StringCodeError
 {

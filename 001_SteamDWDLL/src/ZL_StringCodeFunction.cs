@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PELDEREN;
-using ZC;
 
 /// <summary>
 /// Stores only function names. The calls themselves go through the ifFunction and

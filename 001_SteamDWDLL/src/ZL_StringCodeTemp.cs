@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PELDEREN;
-using ZC;
 
 /// <summary>
 /// Temporaries keep their values here, unlike registered variables whose values come from

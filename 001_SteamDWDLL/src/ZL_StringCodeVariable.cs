@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PELDEREN;
-using ZC;
 
 /// <summary>
 /// Only names are registered here. Values are read and written through findVariable and

@@ -121,6 +121,18 @@ namespace RenveVik
                 case 406: onSC_PlayerVipReward(session, new SC_PlayerVipReward(buffer)); break;
                 case 408: onSC_ProcessDaily(session, new SC_ProcessDaily(buffer)); break;
                 case 410: onSC_FinishDaily(session, new SC_FinishDaily(buffer)); break;
+                case 412: onSC_PlayerScheduleList(session, new SC_PlayerScheduleList(buffer)); break;
+                case 414: onSC_PlayerScheduleNext(session, new SC_PlayerScheduleNext(buffer)); break;
+                case 416: onSC_PlayerScheduleFinish(session, new SC_PlayerScheduleFinish(buffer)); break;
+                case 418: onSC_PlayerScheduleProceed(session, new SC_PlayerScheduleProceed(buffer)); break;
+                case 420: onSC_PlayerSetSchedule(session, new SC_PlayerSetSchedule(buffer)); break;
+                case 422: onSC_PlayerScheduleRemove(session, new SC_PlayerScheduleRemove(buffer)); break;
+                case 424: onSC_PlayerWorkPlanList(session, new SC_PlayerWorkPlanList(buffer)); break;
+                case 426: onSC_PlayerWorkPlanUpdate(session, new SC_PlayerWorkPlanUpdate(buffer)); break;
+                case 428: onSC_PlayerWorkPlanReward(session, new SC_PlayerWorkPlanReward(buffer)); break;
+                case 430: onSC_PlayerPhoneAdd(session, new SC_PlayerPhoneAdd(buffer)); break;
+                case 432: onSC_PlayerTaskList(session, new SC_PlayerTaskList(buffer)); break;
+                case 434: onSC_PlayerTaskReward(session, new SC_PlayerTaskReward(buffer)); break;
                 // An unknown opcode calls no handler and raises no error. The body after the two
                 // shorts is left unread.
                 default: break;
@@ -221,5 +233,17 @@ namespace RenveVik
         public abstract void onSC_PlayerVipReward(Object session, SC_PlayerVipReward message);
         public abstract void onSC_ProcessDaily(Object session, SC_ProcessDaily message);
         public abstract void onSC_FinishDaily(Object session, SC_FinishDaily message);
+        public abstract void onSC_PlayerScheduleList(Object session, SC_PlayerScheduleList message);
+        public abstract void onSC_PlayerScheduleNext(Object session, SC_PlayerScheduleNext message);
+        public abstract void onSC_PlayerScheduleFinish(Object session, SC_PlayerScheduleFinish message);
+        public abstract void onSC_PlayerScheduleProceed(Object session, SC_PlayerScheduleProceed message);
+        public abstract void onSC_PlayerSetSchedule(Object session, SC_PlayerSetSchedule message);
+        public abstract void onSC_PlayerScheduleRemove(Object session, SC_PlayerScheduleRemove message);
+        public abstract void onSC_PlayerWorkPlanList(Object session, SC_PlayerWorkPlanList message);
+        public abstract void onSC_PlayerWorkPlanUpdate(Object session, SC_PlayerWorkPlanUpdate message);
+        public abstract void onSC_PlayerWorkPlanReward(Object session, SC_PlayerWorkPlanReward message);
+        public abstract void onSC_PlayerPhoneAdd(Object session, SC_PlayerPhoneAdd message);
+        public abstract void onSC_PlayerTaskList(Object session, SC_PlayerTaskList message);
+        public abstract void onSC_PlayerTaskReward(Object session, SC_PlayerTaskReward message);
     }
 }

@@ -19,6 +19,9 @@ namespace TalsaTo
         public int gHot;
         public int gCharm;
         public String itemlist;
+        public int theart;
+        public int charm;
+        public int hot;
     }
 
     public class AffairList
@@ -79,6 +82,16 @@ namespace TalsaTo
         public int gHot;//欲望
         public int gHotMax;
         public int gCharm;//魅力
+        public int week;
+        public int day;
+        public int storypoint;
+        public int healthmax;
+        public int heartmax;
+        public int theart;
+        public int theartmax;
+        public int charm;
+        public int hot;
+        public int hotmax;
     }
 
     public class PlayerCharacterList
@@ -174,9 +187,34 @@ namespace TalsaTo
         public String reward;
     }
 
+    /// <summary>
+    /// 剧情列表（按人物）；可直接当作 StoryList[]，或展开成 StoryInfo[]
+    /// </summary>
     public class PlayerStoryList
     {
         public StoryList[] storyList;
+
+        public static implicit operator StoryList[](PlayerStoryList _list)
+        {
+            return _list == null ? null : _list.storyList;
+        }
+
+        public static implicit operator StoryInfo[](PlayerStoryList _list)
+        {
+            if (_list == null || _list.storyList == null)
+            {
+                return null;
+            }
+            System.Collections.Generic.List<StoryInfo> infoList = new System.Collections.Generic.List<StoryInfo>();
+            for (int i = 0; i < _list.storyList.Length; i++)
+            {
+                if (_list.storyList[i] != null && _list.storyList[i].affairList != null)
+                {
+                    infoList.AddRange(_list.storyList[i].affairList);
+                }
+            }
+            return infoList.ToArray();
+        }
     }
 
     public class StoryList
@@ -213,6 +251,7 @@ namespace TalsaTo
     {
         public int itemid;
         public int itemcount;
+        public int itemtype;
     }
 
     public class EventList
@@ -288,6 +327,16 @@ namespace TalsaTo
         public sbyte continuetime;
         public String reward;
     }    
+
+    /// <summary>
+    /// 当前进行的日程
+    /// </summary>
+    public class ScheduleProceedInfo
+    {
+        public int week;
+        public int day;
+        public int time;
+    }
 
     public class TaskInfoList
     {
