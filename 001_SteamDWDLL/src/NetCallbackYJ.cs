@@ -737,6 +737,11 @@ public class NetCallbackYJ : MessageHandler
 
   public override void onSC_PlayerGuideStep(object session, SC_PlayerGuideStep message)
   {
+    int cmd = 4;
+    string _subCmd = "RtSaveGuide";
+    ArrayList list = new ArrayList();
+    list.Add(message);
+    MethodViewResponse(cmd, _subCmd, list);
   }
 
   public override void onSC_PlayerFastProcessScheme(object session, SC_PlayerFastProcessScheme message)
