@@ -223,7 +223,12 @@ namespace SteamDWDLL.Tests
             }, CommandDef.YJ, typeof(CommandYJ), reached);
 
             Assert.Empty(faults);
-            Assert.Subset(reached, new HashSet<string> { "RtSessionOpen", "RtLogin", "RtResource", "RtStart", "RtGetMyInfo", "RtUseEquip", "RtShopBuy" });
+            // Every YJ handler name that CommandDef gives is a CommandYJ method and some reply reaches it.
+            HashSet<string> named = new HashSet<string>(typeof(CommandDef).GetFields()
+                .Where(f => f.IsLiteral && f.Name.StartsWith("YJ_") && f.FieldType == typeof(string))
+                .Select(f => (string)f.GetRawConstantValue()));
+            Assert.DoesNotContain(named, n => typeof(CommandYJ).GetMethod(n) == null);
+            Assert.Subset(reached, named);
         }
 
         [Fact]
