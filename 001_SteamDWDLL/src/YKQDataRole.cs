@@ -82,17 +82,17 @@ public class YKQDataRole
         myPower = _info.power;
         myPowerMax = _info.powermax;
         myHealth = _info.health;
-        myHealthMax = _info.healthmax;
+        myHealthMax = _info.healthMax;
         myHeart = _info.heart;
-        myHeartMax = _info.heartmax;
+        myHeartMax = _info.heartMax;
         myTalent = _info.talent;
         myRecoverTime = _info.recover;
         girlFavor = _info.favor;
-        girlHeart = _info.theart;
-        girlHeartMax = _info.theartmax;
-        girlCharm = _info.charm;
-        girlHot = _info.hot;
-        girlHotMax = _info.hotmax;
+        girlHeart = _info.gHeart;
+        girlHeartMax = _info.gHeartMax;
+        girlCharm = _info.gCharm;
+        girlHot = _info.gHot;
+        girlHotMax = _info.gHotMax;
     }
 
     /// <summary>
@@ -107,9 +107,9 @@ public class YKQDataRole
         myHeart += _info.heart;
         myTalent += _info.talent;
         girlFavor += _info.favor;
-        girlHeart += _info.theart;
-        girlCharm += _info.charm;
-        girlHot += _info.hot;
+        girlHeart += _info.gHeart;
+        girlCharm += _info.gCharm;
+        girlHot += _info.gHot;
     }
 
     /// <summary>

@@ -197,9 +197,9 @@ public class YKQUiSettlement : MonoBehaviour
                 index++;
             }
 
-            if (_reward.charm != 0 && index < roleItemList.Count)
+            if (_reward.gCharm != 0 && index < roleItemList.Count)
             {
-                roleItemList[index].Charm(_reward.charm);
+                roleItemList[index].Charm(_reward.gCharm);
                 roleItemList[index].Show();
                 index++;
             }
@@ -211,16 +211,16 @@ public class YKQUiSettlement : MonoBehaviour
                 index++;
             }
 
-            if (_reward.theart != 0 && index < roleItemList.Count)
+            if (_reward.gHeart != 0 && index < roleItemList.Count)
             {
-                roleItemList[index].GirlHeart(_reward.theart);
+                roleItemList[index].GirlHeart(_reward.gHeart);
                 roleItemList[index].Show();
                 index++;
             }
 
-            if (_reward.hot != 0 && index < roleItemList.Count)
+            if (_reward.gHot != 0 && index < roleItemList.Count)
             {
-                roleItemList[index].Hot(_reward.hot);
+                roleItemList[index].Hot(_reward.gHot);
                 roleItemList[index].Show();
                 index++;
             }

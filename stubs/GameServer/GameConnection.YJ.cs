@@ -879,7 +879,7 @@ namespace GameServer
                     b.WriteShort((short)res.playerCharacterResult.Length);
                     foreach (TalsaTo.PlayerCharacterResult p in res.playerCharacterResult) { b.WriteInt(p.persionid); b.WriteInt(p.value); b.WriteInt(p.strike); }
                 }
-                WriteItems(b, rewards);
+                WritePairs(b, rewards);
             });
             if (result != 0) return;
             Give(rewards);
@@ -1141,7 +1141,7 @@ namespace GameServer
                 Ps.MoonCardClaimed = DateTime.Now.Date;
                 Give(items);
             }
-            Send(YJOp.VipReward, b => { b.WriteInt(result); WriteItems(b, items); });
+            Send(YJOp.VipReward, b => { b.WriteInt(result); WritePairs(b, items); });
             if (result == 0) VipInfo();
         }
 
@@ -1247,7 +1247,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>TalsaTo.BuyItemInfo list: short count, then itemid, itemcount.</summary>
+        /// <summary>TalsaTo.BuyItemInfo list, or the rewards of SC_PlayerFinishInstance and
+        /// SC_PlayerVipReward: short count, then itemid, itemcount.</summary>
         static void WritePairs(InStream b, List<int[]> pairs)
         {
             b.WriteShort((short)pairs.Count);
@@ -1325,7 +1326,6 @@ namespace GameServer
         {
             b.WriteInt(r.crystal); b.WriteInt(r.money); b.WriteInt(r.heart); b.WriteInt(r.health); b.WriteInt(r.talent);
             b.WriteInt(r.favor); b.WriteInt(r.gHeart); b.WriteInt(r.gHot); b.WriteInt(r.gCharm); b.WriteString(r.itemlist);
-            b.WriteInt(r.theart); b.WriteInt(r.charm); b.WriteInt(r.hot);
         }
 
         // ================= request / config readers =================

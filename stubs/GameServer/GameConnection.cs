@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the game (story) server, RenveVik protocol. One instance per
 // connected client. This part handles the session, login, resource list, loading, player info,
-// heartbeat and close requests; every other request id goes to HandleYJ, which "server-yj"
-// implements in GameConnection.YJ.cs. Replies are written with SteamDWDLL.InStream in exactly the
+// heartbeat and close requests; every other request id goes to HandleYJ, which
+// GameConnection.YJ.cs implements. Replies are written with SteamDWDLL.InStream in exactly the
 // order their SC_ constructors read them (003_RenveVik/src/RenveVik/SCReplies.cs), opcodes from
 // RenveVik/MessageHandler.cs. Handlers run under lock (server.State).
 using System;
@@ -42,7 +42,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Handles the YJ story's requests (GameConnection.YJ.cs by "server-yj"). req is positioned
+        /// Handles the YJ story's requests (GameConnection.YJ.cs). req is positioned
         /// at the start of the body; set handled when the id was answered.
         /// </summary>
         partial void HandleYJ(short id, OutStream req, ref bool handled);
@@ -224,13 +224,6 @@ namespace GameServer
             b.WriteInt(p.week);
             b.WriteInt(p.day);
             b.WriteInt(p.storypoint);
-            b.WriteInt(p.healthmax);
-            b.WriteInt(p.heartmax);
-            b.WriteInt(p.theart);
-            b.WriteInt(p.theartmax);
-            b.WriteInt(p.charm);
-            b.WriteInt(p.hot);
-            b.WriteInt(p.hotmax);
         }
     }
 }

@@ -2,7 +2,7 @@
 // sign-in, mails, shop buy counts, clothes, characters, story line, WeChat/phone progress, gallery,
 // chapters, activities, daily, invitation, moon card, rank favour, exchange codes). Money, diamonds
 // (crystal), power, name, guide step, main scene and the other player-info fields live in
-// PlayerState.Player (server-core's part). Config rows (prices, rewards) are read from the
+// PlayerState.Player (PlayerState.cs). Config rows (prices, rewards) are read from the
 // StreamingAssets config bundles by GameConnection.YJ.cs; this part only holds what changes.
 // Not the real server's data.
 using System;

@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the small in-memory state the login server, the game server and
 // the order pages answer from (accounts, the game list, notices, issued signs, orders, the one
-// player). Not the real servers' data. "server-yj" adds the YJ story's state (items, mails...) in
-// PlayerState.YJ.cs as another part of this class.
+// player). Not the real servers' data. PlayerState.YJ.cs adds the YJ story's state (items, mails...)
+// as another part of this class.
 // Every request handler runs under lock (Server.State), so handlers may read and change it freely.
 using System;
 using System.Collections.Generic;
@@ -146,13 +146,6 @@ namespace GameServer
                 week = 1,
                 day = 1,
                 storypoint = 0,
-                healthmax = 100,
-                heartmax = 100,
-                theart = 0,
-                theartmax = 100,
-                charm = 0,
-                hot = 0,
-                hotmax = 100,
             };
         }
 

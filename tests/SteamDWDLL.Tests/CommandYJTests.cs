@@ -14,7 +14,7 @@ using Xunit;
 namespace SteamDWDLL.Tests
 {
     /// <summary>
-    /// The YJ scene's commands (issue 8) against the server stand-in. Each test goes into the game
+    /// The YJ scene's commands against the server stand-in. Each test goes into the game
     /// as the host does (Flow), calls what the screen's button calls (MyGirl.commandMgr.yj.X) and
     /// checks the entries NetCallbackYJ queues for CommandMgr: group YJ, the CommandYJ handler
     /// named in the entry, and the reply as parsed, carrying what the server computed from the
@@ -143,7 +143,7 @@ namespace SteamDWDLL.Tests
             PlayerInfo me = Got<SC_PlayerInfo>("RtGetMyInfo").playerinfo;
             int accountId = server.State.Accounts.Single().id;
             Assert.Equal((accountId, 100000 + accountId, "玩家" + (100000 + accountId)), (me.accountid, me.playerid, me.name));
-            Assert.Equal((100, 1000, 101, 100), (me.crystal, me.money, me.mainid, me.hotmax));
+            Assert.Equal((100, 1000, 101, 100), (me.crystal, me.money, me.mainid, me.gHotMax));
 
             // The rename card goes, the new name comes back and in the pushed player info.
             Press(() => YJ.Rename("星河"));

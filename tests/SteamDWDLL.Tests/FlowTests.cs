@@ -171,6 +171,8 @@ namespace SteamDWDLL.Tests
         {
             using (Flow.OpenLogin(server))
             {
+                // Tapping the screen opens the device's SDK login (nothing here answers it).
+                Flow.Click(MyGirl.sceneMgr.login.ui.bgBtn);
                 MyGirl.sdkMgr.LoginCallBack("");
                 MyGirl.sdkMgr.LoginCallBack("lin|sz-1001|tok");
                 Assert.True(Boot.Until(AtStartScreen));

@@ -859,7 +859,6 @@ namespace RenveVik
                 rewardlist[rewardlistIdx]=new TalsaTo.ItemInfo();
                 rewardlist[rewardlistIdx].itemid = buffer.ReadInt();
                 rewardlist[rewardlistIdx].itemcount = buffer.ReadInt();
-                rewardlist[rewardlistIdx].itemtype = buffer.ReadInt();
             }
             /// <summary>
             /// 奖励列表
@@ -1078,7 +1077,6 @@ namespace RenveVik
                 rewarditems[rewarditemsIdx]=new TalsaTo.ItemInfo();
                 rewarditems[rewarditemsIdx].itemid = buffer.ReadInt();
                 rewarditems[rewarditemsIdx].itemcount = buffer.ReadInt();
-                rewarditems[rewarditemsIdx].itemtype = buffer.ReadInt();
             }
         }
     }
@@ -1567,7 +1565,7 @@ namespace RenveVik
         /// </summary>
         public TalsaTo.ItemInfo[] rewardList;
         /// <summary>
-        /// Each reward is three ints: itemid, itemcount, itemtype. A zero count gives an empty array.
+        /// Each reward is two ints, itemid then itemcount. A zero count gives an empty array.
         /// </summary>
         public SC_PlayerVipReward(OutStream buffer)
         {
@@ -1585,7 +1583,6 @@ namespace RenveVik
                 rewardList[rewardListIdx]=new TalsaTo.ItemInfo();
                 rewardList[rewardListIdx].itemid = buffer.ReadInt();
                 rewardList[rewardListIdx].itemcount = buffer.ReadInt();
-                rewardList[rewardListIdx].itemtype = buffer.ReadInt();
             }
             /// <summary>
             /// 奖励列表

@@ -121,18 +121,6 @@ namespace RenveVik
                 case 406: onSC_PlayerVipReward(session, new SC_PlayerVipReward(buffer)); break;
                 case 408: onSC_ProcessDaily(session, new SC_ProcessDaily(buffer)); break;
                 case 410: onSC_FinishDaily(session, new SC_FinishDaily(buffer)); break;
-                case 412: onSC_PlayerScheduleList(session, new SC_PlayerScheduleList(buffer)); break;
-                case 414: onSC_PlayerScheduleNext(session, new SC_PlayerScheduleNext(buffer)); break;
-                case 416: onSC_PlayerScheduleFinish(session, new SC_PlayerScheduleFinish(buffer)); break;
-                case 418: onSC_PlayerScheduleProceed(session, new SC_PlayerScheduleProceed(buffer)); break;
-                case 420: onSC_PlayerSetSchedule(session, new SC_PlayerSetSchedule(buffer)); break;
-                case 422: onSC_PlayerScheduleRemove(session, new SC_PlayerScheduleRemove(buffer)); break;
-                case 424: onSC_PlayerWorkPlanList(session, new SC_PlayerWorkPlanList(buffer)); break;
-                case 426: onSC_PlayerWorkPlanUpdate(session, new SC_PlayerWorkPlanUpdate(buffer)); break;
-                case 428: onSC_PlayerWorkPlanReward(session, new SC_PlayerWorkPlanReward(buffer)); break;
-                case 430: onSC_PlayerPhoneAdd(session, new SC_PlayerPhoneAdd(buffer)); break;
-                case 432: onSC_PlayerTaskList(session, new SC_PlayerTaskList(buffer)); break;
-                case 434: onSC_PlayerTaskReward(session, new SC_PlayerTaskReward(buffer)); break;
                 // An unknown opcode calls no handler and raises no error. The body after the two
                 // shorts is left unread.
                 default: break;

@@ -76,16 +76,16 @@ namespace ProtocolClient
         CS_PlayerVipReward = 405,
         CS_ProcessDaily = 407,
         CS_FinishDaily = 409,
-        CS_PlayerScheduleList = 411,
-        CS_PlayerScheduleFinish = 415,
-        CS_PlayerScheduleProceed = 417,
-        CS_PlayerSetSchedule = 419,
-        CS_PlayerScheduleRemove = 421,
-        CS_PlayerWorkPlanList = 423,
-        CS_PlayerWorkPlanReward = 427,
         CS_Login = 3075,
 
         // 无回包
         CS_BillBoardClick = 500,
+        CS_PlayerScheduleList = 501,
+        CS_PlayerScheduleFinish = 502,
+        CS_PlayerScheduleProceed = 503,
+        CS_PlayerSetSchedule = 504,
+        CS_PlayerScheduleRemove = 505,
+        CS_PlayerWorkPlanList = 506,
+        CS_PlayerWorkPlanReward = 507,
     }
 }

@@ -253,13 +253,6 @@ namespace RenveVik
                 playerinfo.week = buffer.ReadInt();
                 playerinfo.day = buffer.ReadInt();
                 playerinfo.storypoint = buffer.ReadInt();
-                playerinfo.healthmax = buffer.ReadInt();
-                playerinfo.heartmax = buffer.ReadInt();
-                playerinfo.theart = buffer.ReadInt();
-                playerinfo.theartmax = buffer.ReadInt();
-                playerinfo.charm = buffer.ReadInt();
-                playerinfo.hot = buffer.ReadInt();
-                playerinfo.hotmax = buffer.ReadInt();
             }
         }
     }
@@ -1394,9 +1387,6 @@ namespace RenveVik
                 reward.gHot = buffer.ReadInt();
                 reward.gCharm = buffer.ReadInt();
                 reward.itemlist = buffer.ReadString();
-                reward.theart = buffer.ReadInt();
-                reward.charm = buffer.ReadInt();
-                reward.hot = buffer.ReadInt();
             }
             short itemListLen = buffer.ReadShort();
             itemList = new TalsaTo.ItemInfo[itemListLen];
@@ -1865,9 +1855,6 @@ namespace RenveVik
                 reward.gHot = buffer.ReadInt();
                 reward.gCharm = buffer.ReadInt();
                 reward.itemlist = buffer.ReadString();
-                reward.theart = buffer.ReadInt();
-                reward.charm = buffer.ReadInt();
-                reward.hot = buffer.ReadInt();
             }
             sbyte scheduleproceedToken = buffer.ReadSByte();
             if(scheduleproceedToken == 1)

@@ -19,9 +19,6 @@ namespace TalsaTo
         public int gHot;
         public int gCharm;
         public String itemlist;
-        public int theart;
-        public int charm;
-        public int hot;
     }
 
     public class AffairList
@@ -85,13 +82,6 @@ namespace TalsaTo
         public int week;
         public int day;
         public int storypoint;
-        public int healthmax;
-        public int heartmax;
-        public int theart;
-        public int theartmax;
-        public int charm;
-        public int hot;
-        public int hotmax;
     }
 
     public class PlayerCharacterList
