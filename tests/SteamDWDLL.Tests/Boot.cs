@@ -19,6 +19,23 @@ namespace SteamDWDLL.Tests
 
         public GameObject Root;
 
+        /// <summary>What the program wrote (Debug.Log) since the boot.</summary>
+        public static readonly StringWriter Log = new StringWriter();
+
+        static Boot()
+        {
+            Console.SetOut(TextWriter.Synchronized(Log));
+        }
+
+        /// <summary>The exceptions the engine logged since the boot (a message or coroutine threw).</summary>
+        public static string[] Exceptions()
+        {
+            lock (Log)
+            {
+                return Array.FindAll(Log.ToString().Split('\n'), line => line.StartsWith("Exception: "));
+            }
+        }
+
         public Boot(int frames = 1)
         {
             if (MyGirl.netMgr != null)
@@ -26,6 +43,10 @@ namespace SteamDWDLL.Tests
                 MyGirl.netMgr.Close();
             }
             EngineLoop.Reset();
+            lock (Log)
+            {
+                Log.GetStringBuilder().Clear();
+            }
             NetService.SocketError = "";
             Application.streamingAssetsPath = Assets;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "SteamDWDLL-tests", Guid.NewGuid().ToString("N"));

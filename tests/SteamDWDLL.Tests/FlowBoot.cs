@@ -16,6 +16,7 @@ namespace SteamDWDLL.Tests
     public static class Flow
     {
         private static readonly MethodInfo AddComponent = typeof(GameObject).GetMethods().First(m => m.Name == "AddComponent" && m.IsGenericMethodDefinition);
+        private static readonly MethodInfo GetComponent = typeof(GameObject).GetMethods().First(m => m.Name == "GetComponent" && m.IsGenericMethodDefinition);
 
         /// <summary>The server stand-in; local resources (loadingclose 1) unless a test says otherwise.</summary>
         public static Server StartServer()
@@ -44,6 +45,13 @@ namespace SteamDWDLL.Tests
             lab.sceneStartAndLoadingObj = Prefab<SceneStartAndLoading>(prefabs);
             lab.tipObj = Prefab<SceneTipPage>(prefabs);
             lab.tipObj3 = Prefab<SceneTipPage3>(prefabs);
+            lab.sceneStroyYJObj = Prefab<YJ>(prefabs);
+            lab.myVideoPlayerObj = ((Component)Part(prefabs.transform, typeof(MyVideoPlayer), "MyVideoPlayer")).gameObject;
+            lab.myRawImgVideoPlayerObj = ((Component)Part(prefabs.transform, typeof(MyRawImgVideoPlayer), "MyRawImgVideoPlayer")).gameObject;
+            lab.waitMaskObj = new GameObject("WaitMask");
+            lab.waitMaskObj.transform.parent = prefabs.transform;
+            Part(lab.waitMaskObj.transform, typeof(Text), "WaitText");
+            Part(lab.waitMaskObj.transform, typeof(Text), "TipText");
             Boot.Frames(1);
             return boot;
         }
@@ -66,11 +74,16 @@ namespace SteamDWDLL.Tests
             Assert.True(Boot.Until(() => MyGirl.sceneMgr.startAndLoading != null), "no start screen");
         }
 
-        /// <summary>Presses the start button and waits until the game server has the loading finish.</summary>
+        /// <summary>
+        /// Presses the start button and waits until the YJ scene is open with its data loaded (the
+        /// last start-up request sent and the wait mask closed), with no exception logged.
+        /// </summary>
         public static void EnterGame(Server server)
         {
             Click(MyGirl.sceneMgr.startAndLoading.startBtn);
-            Assert.True(Boot.Until(() => server.GetRequests("game").Any(r => r.id == (short)ProtocolClient.ModuleEnum.CS_LoadingFinish), 10000), "no loading finish");
+            Assert.True(Boot.Until(() => server.GetRequests("game").Any(r => r.id == (short)ProtocolClient.ModuleEnum.CS_PlayerVipInfo)
+                && MyGirl.sceneMgr.yj.resources.GetYJRoot().Find("WaitMask(Clone)") == null, 10000), "the YJ scene did not load");
+            Assert.Empty(Boot.Exceptions());
         }
 
         public static void Click(Button button)
@@ -101,32 +114,104 @@ namespace SteamDWDLL.Tests
 
         /// <summary>
         /// The Inspector wiring of a prefab: every unset public field that holds a component or a
-        /// GameObject gets a child of its own; the project's own panels are wired the same way.
+        /// GameObject gets a child of its own, and a list or array of them a few; the project's own
+        /// panels are wired the same way. Each part also gets the engine data its prefab holds.
         /// </summary>
         private static void Wire(Component owner)
         {
             foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 Type type = field.FieldType;
-                bool isGameObject = type == typeof(GameObject);
-                if (field.GetValue(owner) != null || type.IsAbstract || !(isGameObject || typeof(Component).IsAssignableFrom(type)))
+                Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) ? type.GetGenericArguments()[0] : null;
+                if (field.GetValue(owner) != null && element == null || !IsPart(element ?? type))
                 {
                     continue;
                 }
-                GameObject child = new GameObject(field.Name);
-                child.transform.parent = owner.transform;
-                if (isGameObject)
+                if (element == null)
                 {
-                    field.SetValue(owner, child);
+                    field.SetValue(owner, Part(owner.transform, type, field.Name));
                     continue;
                 }
-                Component part = (Component)AddComponent.MakeGenericMethod(type).Invoke(child, null);
-                field.SetValue(owner, part);
-                if (type.Assembly == typeof(MyGirl).Assembly)
+                System.Collections.IList list = (System.Collections.IList)field.GetValue(owner);
+                if (list != null && list.Count > 0)
                 {
-                    Wire(part);
+                    continue;
                 }
+                Array parts = Array.CreateInstance(element, ListLength);
+                for (int i = 0; i < ListLength; i++)
+                {
+                    parts.SetValue(Part(owner.transform, element, field.Name + i), i);
+                }
+                field.SetValue(owner, type.IsArray ? parts : Activator.CreateInstance(type, parts));
             }
+        }
+
+        /// <summary>The project's types being wired: a part that holds its own kind is left bare.</summary>
+        private static readonly System.Collections.Generic.Stack<Type> Wiring = new System.Collections.Generic.Stack<Type>();
+
+        /// <summary>How many entries a list of parts holds in the prefabs.</summary>
+        private const int ListLength = 8;
+
+        private static bool IsPart(Type type)
+        {
+            return !type.IsAbstract && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type));
+        }
+
+        /// <summary>A child of the parent holding the part, with the engine data of its prefab.</summary>
+        private static object Part(Transform parent, Type type, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.parent = parent;
+            if (type == typeof(GameObject))
+            {
+                return child;
+            }
+            Component part = Add(child, type);
+            bool own = type.Assembly == typeof(MyGirl).Assembly;
+            if (own || part is Button)
+            {
+                Add(child, typeof(Image));
+            }
+            if (part is ScrollRect scroll)
+            {
+                scroll.content = (RectTransform)new GameObject("Content").transform;
+                scroll.content.parent = child.transform;
+            }
+            if (part is InputField input)
+            {
+                GameObject placeholder = new GameObject("Placeholder");
+                placeholder.transform.parent = child.transform;
+                input.placeholder = placeholder.AddComponent<Text>();
+            }
+            if (part is MyVideoPlayer || part is MyRawImgVideoPlayer)
+            {
+                Add(child, typeof(UnityEngine.Video.VideoPlayer));
+                Add(child, typeof(AudioSource));
+            }
+            if (part is YJUiEquipItem)
+            {
+                WireOwn(Add(child, typeof(YJUiActivityItem)));
+            }
+            if (own)
+            {
+                WireOwn(part);
+            }
+            return part;
+        }
+
+        private static void WireOwn(Component part)
+        {
+            if (!Wiring.Contains(part.GetType()))
+            {
+                Wiring.Push(part.GetType());
+                Wire(part);
+                Wiring.Pop();
+            }
+        }
+
+        private static Component Add(GameObject go, Type type)
+        {
+            return (Component)GetComponent.MakeGenericMethod(type).Invoke(go, null) ?? (Component)AddComponent.MakeGenericMethod(type).Invoke(go, null);
         }
     }
 }

@@ -296,13 +296,14 @@ namespace SteamDWDLL.Tests
 
                 Assert.Equal(NetDef.NetPhase.GAME, MyGirl.netMgr.GetNetPhase());
                 ServerRequest[] game = server.GetRequests("game");
-                Assert.Equal(new[] { (short)G.CS_SESSION_OPEN, (short)G.CS_Login, (short)G.CS_LoadingFinish }, game.Select(r => r.id));
+                Assert.Equal(new[] { (short)G.CS_SESSION_OPEN, (short)G.CS_Login, (short)G.CS_LoadingFinish, (short)G.CS_PlayerInfo }, game.Take(4).Select(r => r.id));
                 Assert.Equal(MyGirl.dataMgr.stroy.GetSign(), new SteamDWDLL.OutStream(game[1].body).ReadString());
                 GameConnection connection = server.GameConnections().Single();
                 Assert.True(connection.loggedIn);
                 Assert.Equal(connection.sessionId, MyGirl.dataMgr.stroy.GetStroySessionID());
                 Assert.True(Boot.Until(() => server.LoginConnections().Count == 0));
-                Assert.False(MyGirl.sceneMgr.startAndLoading.startBtn.gameObject.activeSelf);
+                Assert.Null(MyGirl.sceneMgr.startAndLoading);
+                Assert.NotEqual(0, MyGirl.sceneMgr.yj.data.role.playerID);
 
                 // Local resources: nothing fetched, the configs read from StreamingAssets.
                 Assert.All(server.GetHttpHits(), h => Assert.EndsWith("check.php", h.path));
@@ -324,8 +325,6 @@ namespace SteamDWDLL.Tests
             {
                 Flow.ToStartScreen();
                 Flow.EnterGame(server);
-                // The check runs only with the story scene open (an engine prefab, not written).
-                MyGirl.sceneMgr.yj = new GameObject("YJ").AddComponent<YJ>();
                 short hb = (short)G.CS_SESSION_HB;
 
                 // Answered: frames with real time let the answer come back, then 6 s pass quietly.
