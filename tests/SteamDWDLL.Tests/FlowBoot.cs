@@ -149,6 +149,17 @@ namespace SteamDWDLL.Tests
         /// <summary>The project's types being wired: a part that holds its own kind is left bare.</summary>
         private static readonly System.Collections.Generic.Stack<Type> Wiring = new System.Collections.Generic.Stack<Type>();
 
+        /// <summary>The prefabs held as GameObject fields, and the component each one carries.</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, Type> Carries = new System.Collections.Generic.Dictionary<string, Type>
+        {
+            { "tipPagePrefab1", typeof(YJUiTipPage) },
+            { "tipPagePrefab2", typeof(YJUiTipPage) },
+            { "tipPagePrefab3", typeof(YJUiTipPage) },
+            { "listItemPrefab", typeof(YJUiGalleryVideoListItem) },
+            { "backBtnPrefab", typeof(Button) },
+            { "videoPlayerBackBtnPrefab", typeof(Button) },
+        };
+
         /// <summary>How many entries a list of parts holds in the prefabs.</summary>
         private const int ListLength = 8;
 
@@ -160,6 +171,11 @@ namespace SteamDWDLL.Tests
         /// <summary>A child of the parent holding the part, with the engine data of its prefab.</summary>
         private static object Part(Transform parent, Type type, string name)
         {
+            Type carried;
+            if (type == typeof(GameObject) && Carries.TryGetValue(name, out carried))
+            {
+                return ((Component)Part(parent, carried, name)).gameObject;
+            }
             GameObject child = new GameObject(name);
             child.transform.parent = parent;
             if (type == typeof(GameObject))
