@@ -154,8 +154,8 @@ public class YJUiGalleryVideoListItem : MonoBehaviour{
         if(data!=null){
             bool _ishave = MyGirl.sceneMgr.yj.data.video.IsHave(data.id);
             bool _isnew = MyGirl.sceneMgr.yj.data.video.IsNew(data.id);
-            // This single count, for item 0, is used in every item unlock check below.
-            int _hasItemNum = MyGirl.sceneMgr.yj.data.bag.GetItemCount(0);
+            // This single count, of the card's unlock item, is used in every item unlock check below.
+            int _hasItemNum = MyGirl.sceneMgr.yj.data.bag.GetItemCount(data.itemid);
             //根据不同的类型调整
             if(_isnew){
                 this.newImg.gameObject.SetActive(true);

@@ -7,7 +7,8 @@
 // reads (StreamingAssets/<ConfigPath>/<name>/<name>.json). Changes are also pushed the way the
 // client expects them from a server: SC_PlayerItemChange for the bag, SC_PlayerInfo for money,
 // diamonds and power, SC_PlayerSchemeAdd, SC_AddClothes, SC_AddMemory, SC_PlayerCharacterAdd,
-// SC_PlayerInstanceAdd, SC_PlayerWechatStart / SC_PlayerPhoneStart, SC_BillActivityAddList.
+// SC_PlayerInstanceAdd, SC_PlayerWechatStart / SC_PlayerPhoneStart, SC_BillActivityAddList,
+// SC_PlayerInvitationInfo.
 // Result codes are the ones the client's handlers / YJUiErrorTip know.
 using System;
 using System.Collections.Generic;
@@ -434,7 +435,7 @@ namespace GameServer
         /// <summary>Starts the WeChat chats and phone calls (yj_character weixin/phone "level,affair")
         /// that an unlocked character's level has reached and that are not started yet, once the
         /// first main scheme is finished: records them and pushes SC_PlayerWechatStart /
-        /// SC_PlayerPhoneStart.</summary>
+        /// SC_PlayerPhoneStart; a call's video becomes the player's (CallVideo).</summary>
         void StartAffairs()
         {
             if (Ps.FinishedSchemes.Count == 0) return;
@@ -461,6 +462,23 @@ namespace GameServer
                     b.WriteInt(0); b.WriteInt(rec.personid); b.WriteInt(rec.affairid); b.WriteInt(rec.storyid);
                     if (opcode == YJOp.PhoneStart) b.WriteInt(rec.finish);
                 });
+                if (opcode == YJOp.PhoneStart) CallVideo(rec.storyid);
+            }
+        }
+
+        /// <summary>The video of a call (the first line's video of its story, which the phone page
+        /// plays) is added to the memories (SC_AddMemory), so the gallery's phone tab plays it.</summary>
+        void CallVideo(int story)
+        {
+            string file = Path.Combine(server.StreamingAssetsPath, server.Settings.ResPath, "yj_storyconfig", story + ".json");
+            List<JsonElement> lines = Rows(file);
+            string name = lines.Count > 0 ? S(lines[0], "video") : "";
+            foreach (JsonElement v in Cf("yj_video"))
+            {
+                int id = I(v, "id");
+                if (name.Length == 0 || S(v, "name") != name || Ps.Memories.Contains(id)) continue;
+                Ps.Memories.Add(id);
+                IntList(YJOp.AddMemory, 0, new List<int> { id });
             }
         }
 
@@ -699,12 +717,13 @@ namespace GameServer
             if (result == 0) IntList(YJOp.AddClothes, 0, new List<int> { clothId });
         }
 
-        /// <summary>Sets the main screen's scene (an owned cloth). -1 not owned.</summary>
+        /// <summary>Sets the main screen's scene (an owned cloth); the player info follows. -1 not owned.</summary>
         void ChangeScene(int sceneId)
         {
             int result = Ps.Clothes.Contains(sceneId) ? 0 : -1;
             if (result == 0) Me.mainsceneid = sceneId;
             Send(YJOp.ChangeSceneId, b => { b.WriteInt(result); b.WriteInt(sceneId); });
+            if (result == 0) SendPlayerInfo();
         }
 
         // ================= characters =================
@@ -721,9 +740,10 @@ namespace GameServer
         }
 
         /// <summary>Levels up a character when its (cumulative) exp reaches the level's total:
-        /// the heroine by yj_mainlevel (totalExp + mainExp, mainGold), others by yj_level
-        /// (allExperience + experience, gold); costs that gold. -3 unknown/locked, -4 max level,
-        /// -1 exp short, -2 gold short. New WeChat/phone affairs of the level start.</summary>
+        /// the heroine by yj_mainlevel (totalExp, the exp at the level's end; mainGold), others by
+        /// yj_level (allExperience + experience, gold); costs that gold. -3 unknown/locked, -4 max
+        /// level, -1 exp short, -2 gold short. The heroine's new level grants the yj_cloth outfits
+        /// of that unlocklevel (SC_AddClothes); new WeChat/phone affairs of the level start.</summary>
         void CharacterLevelUp(int persionId)
         {
             YJCharacter c = Ps.FindCharacter(persionId);
@@ -733,14 +753,29 @@ namespace GameServer
             if (c == null || c.unlock != 1) result = -3;
             else if (!TryRow(heroine ? "yj_mainlevel" : "yj_level", "lv", c.level, out lv)
                 || !TryRow(heroine ? "yj_mainlevel" : "yj_level", "lv", c.level + 1, out next)) result = -4;
-            else if (c.exp < (heroine ? I(lv, "totalExp") + I(lv, "mainExp") : I(lv, "allExperience") + I(lv, "experience"))) result = -1;
+            else if (c.exp < (heroine ? I(lv, "totalExp") : I(lv, "allExperience") + I(lv, "experience"))) result = -1;
             else if (!Pay(PriceGold, I(lv, heroine ? "mainGold" : "gold"))) result = -2;
             else c.level++;
             int exp = c != null ? c.exp : 0, level = c != null ? c.level : 0;
             Send(YJOp.CharacterLevelUp, b => { b.WriteInt(result); b.WriteInt(persionId); b.WriteInt(exp); b.WriteInt(level); });
             if (result != 0) return;
             SendPlayerInfo();
+            if (heroine) LevelClothes(level);
             StartAffairs();
+        }
+
+        /// <summary>Grants the yj_cloth outfits whose unlocklevel the heroine's level has reached.</summary>
+        void LevelClothes(int level)
+        {
+            List<int> granted = new List<int>();
+            foreach (JsonElement row in Cf("yj_cloth"))
+            {
+                int id = I(row, "id"), unlock = I(row, "unlocklevel");
+                if (unlock <= 0 || unlock > level || Ps.Clothes.Contains(id)) continue;
+                Ps.Clothes.Add(id);
+                granted.Add(id);
+            }
+            if (granted.Count > 0) IntList(YJOp.AddClothes, 0, granted);
         }
 
         /// <summary>Feeds exp items (yj_item effect 1: value exp each) to a character.
@@ -1060,8 +1095,9 @@ namespace GameServer
         }
 
         /// <summary>Invites the yj_invitation character for timecount (a multiple of everytime, at most
-        /// maxtime) at price diamonds per unit, in an unlocked cloth; each unit is a label vote.
-        /// -1 bad time, -2 over maxtime, -4 empty line, -5 cloth not unlocked, -3 diamonds short.</summary>
+        /// maxtime) at price diamonds per unit, in an unlocked cloth; each unit is a label vote (the
+        /// invitation info follows). -1 bad time, -2 over maxtime, -4 empty line, -5 cloth not
+        /// unlocked, -3 diamonds short.</summary>
         void Invitation(int character, int time, int clothId, string line)
         {
             JsonElement row;
@@ -1078,10 +1114,11 @@ namespace GameServer
             }
             Send(YJOp.Invitation, b => { b.WriteInt(result); b.WriteString(line); });
             if (result == 0) SendPlayerInfo();
+            if (result == 0) InvitationInfo();
         }
 
-        /// <summary>Unlocks an invitation cloth (yj_invitation clothe "id,icon,price") for its diamonds.
-        /// -1 unknown / owned, -2 diamonds short.</summary>
+        /// <summary>Unlocks an invitation cloth (yj_invitation clothe "id,icon,price") for its diamonds
+        /// (the invitation info follows). -1 unknown / owned, -2 diamonds short.</summary>
         void InvitationCloth(int character, int clothId)
         {
             JsonElement row;
@@ -1097,9 +1134,11 @@ namespace GameServer
             if (result == 0) Ps.InvClothes.Add(clothId);
             Send(YJOp.InvitationClothUnlock, b => { b.WriteInt(result); b.WriteInt(character); b.WriteInt(clothId); });
             if (result == 0) SendPlayerInfo();
+            if (result == 0) InvitationInfo();
         }
 
-        /// <summary>Spends a vote on a yj_invitation label ("id,name"). -1 no votes, -2 unknown label.</summary>
+        /// <summary>Spends a vote on a yj_invitation label ("id,name"); the invitation info follows.
+        /// -1 no votes, -2 unknown label.</summary>
         void InvitationLabel(int character, int labelId)
         {
             JsonElement row;
@@ -1116,6 +1155,7 @@ namespace GameServer
                 Ps.InvLabels[labelId] = n + 1;
             }
             Send(YJOp.InvitationLable, b => { b.WriteInt(result); b.WriteInt(labelId); });
+            if (result == 0) InvitationInfo();
         }
 
         // ================= moon card =================
@@ -1166,8 +1206,8 @@ namespace GameServer
             if (result == 0) SendPlayerInfo();
         }
 
-        /// <summary>Ends the running daily once its time has passed: its favor/heart/health value is
-        /// added to the player and returned. -1 not the running type, -2 time not over.</summary>
+        /// <summary>Ends the running daily once its time has passed: its favor/heart/talent/health value
+        /// is added to the player and returned. -1 not the running type, -2 time not over.</summary>
         void FinishDaily(int type)
         {
             JsonElement row;
@@ -1179,8 +1219,9 @@ namespace GameServer
                 Ps.DailyType = 0;
                 Me.favor += I(row, "favor");
                 Me.heart += I(row, "heart");
+                Me.talent += I(row, "talent");
                 Me.health += I(row, "health");
-                value = I(row, "favor") + I(row, "heart") + I(row, "health");
+                value = I(row, "favor") + I(row, "heart") + I(row, "talent") + I(row, "health");
             }
             Send(YJOp.FinishDaily, b => { b.WriteInt(result); b.WriteInt(type); b.WriteInt(value); });
             if (result == 0) SendPlayerInfo();

@@ -96,6 +96,8 @@ namespace GameServer
         {
             new YJCharacter { id = 1, level = 1, unlock = 1 },
             new YJCharacter { id = 2, level = 1, unlock = 0 },
+            new YJCharacter { id = 3, level = 1, unlock = 0 },
+            new YJCharacter { id = 4, level = 1, unlock = 0 },
         };
 
         // ---- story line (current main id is Player.mainid) ----

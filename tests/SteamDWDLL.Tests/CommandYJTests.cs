@@ -411,7 +411,7 @@ namespace SteamDWDLL.Tests
         {
             Press(() => YJ.GetCharacterList());
             PlayerCharacterInfo[] characters = Got<SC_PlayerCharacterList>("RtGetCharacterList").characterInfolist;
-            Assert.Equal(new[] { (1, 1, 1), (2, 1, 0) }, characters.Select(c => (c.persionid, c.level, c.unlock)));
+            Assert.Equal(new[] { (1, 1, 1), (2, 1, 0), (3, 1, 0), (4, 1, 0) }, characters.Select(c => (c.persionid, c.level, c.unlock)));
             Assert.Equal((1, 2), (characters[0].equip1.equipid, characters[0].equip2.equipid));
             Assert.Null(characters[0].equip3);
 

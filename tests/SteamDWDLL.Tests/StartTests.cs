@@ -58,7 +58,7 @@ namespace SteamDWDLL.Tests
                 ConfigYJ yj = MyGirl.configMgr.yj;
 
                 Assert.Equal(1, yj.GetBase().heroineID);
-                Assert.Equal(2, yj.GetCharacterList().Count);
+                Assert.Equal(4, yj.GetCharacterList().Count);
                 Assert.Equal(2, yj.GetCharacter(1).maxlevel);
                 Assert.NotEmpty(yj.GetStroyInfo("1001"));
                 Assert.NotEmpty(yj.GetChapterList(1));
