@@ -39,6 +39,7 @@ namespace SteamDWDLL.Tests
             MyGirl.dataMgr.net.loginServerLink = server.CheckPageUrl;
             ResourcesLab lab = MyGirl.resourcesMgr.lab;
             lab.canvasRoot = new GameObject("Canvas");
+            lab.canvasScaler = lab.canvasRoot.AddComponent<CanvasScaler>();
             GameObject prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
             lab.sceneLoginObj = Prefab<SceneLogin>(prefabs);
