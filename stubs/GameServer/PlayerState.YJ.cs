@@ -71,7 +71,7 @@ namespace GameServer
     {
         // ---- bag ----
         /// <summary>Item id -> count (counts of 0 are removed).</summary>
-        public Dictionary<int, int> Items = new Dictionary<int, int> { { 2001, 3 }, { 2002, 2 }, { 2005, 1 } };
+        public Dictionary<int, int> Items = new Dictionary<int, int> { { 2001, 3 }, { 2002, 2 }, { 2005, 1 }, { 2008, 1 } };
 
         // ---- sign-in ----
         /// <summary>Days signed so far.</summary>

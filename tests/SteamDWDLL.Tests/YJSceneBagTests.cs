@@ -101,8 +101,7 @@ namespace SteamDWDLL.Tests
         {
             Press(Ui.index.bottomMenu.bagBtn);
             YJUiEquipWeiXinUse page = Ui.bag.equipWeiXinUse;
-            // What a WeChat item's own click calls (the config holds no item of that use type).
-            Ui.bag.BagWeiXinItemSelect(ShownIn<YJUiBagItem>(Ui.bag.list.equipScroll).First());
+            Click(ShownIn<YJUiBagItem>(Ui.bag.list.equipScroll).Single(i => i.equipItem.GetUseType() == YJDataEquipDef.USE_TYPE_WEIXIN), "ItemClick");
             Press(page.okBtn);
             Assert.Equal("微信号不能为空", Tip());
 
