@@ -39,6 +39,7 @@ namespace SteamDWDLL.Tests
             MyGirl.dataMgr.net.loginServerLink = server.CheckPageUrl;
             ResourcesLab lab = MyGirl.resourcesMgr.lab;
             lab.canvasRoot = new GameObject("Canvas");
+            lab.canvasRoot.AddComponent<Canvas>();
             GameObject prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
             lab.sceneLoginObj = Prefab<SceneLogin>(prefabs);
@@ -137,8 +138,13 @@ namespace SteamDWDLL.Tests
                 {
                     continue;
                 }
-                Array parts = Array.CreateInstance(element, ListLength);
-                for (int i = 0; i < ListLength; i++)
+                int length;
+                if (!Lengths.TryGetValue(owner.GetType().Name + "." + field.Name, out length))
+                {
+                    length = ListLength;
+                }
+                Array parts = Array.CreateInstance(element, length);
+                for (int i = 0; i < length; i++)
                 {
                     parts.SetValue(Part(owner.transform, element, field.Name + i), i);
                 }
@@ -162,6 +168,12 @@ namespace SteamDWDLL.Tests
 
         /// <summary>How many entries a list of parts holds in the prefabs.</summary>
         private const int ListLength = 8;
+
+        /// <summary>The lists whose prefab holds a set number of entries (Type.field: count).</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, int> Lengths = new System.Collections.Generic.Dictionary<string, int>
+        {
+            { "YJUiMyInfo.itemList", 3 },
+        };
 
         private static bool IsPart(Type type)
         {
