@@ -76,13 +76,16 @@ namespace SteamDWDLL.Tests
 
         /// <summary>
         /// Presses the start button and waits until the YJ scene is open with its data loaded (the
-        /// last start-up request sent and the wait mask closed), with no exception logged.
+        /// last start-up request sent, the wait mask closed and every start-up reply counted by
+        /// YJ.InitDataFinish: the invitation reply closes the mask before the last one is handled),
+        /// with no exception logged.
         /// </summary>
         public static void EnterGame(Server server)
         {
             Click(MyGirl.sceneMgr.startAndLoading.startBtn);
+            FieldInfo loading = typeof(YJ).GetField("isInitData", BindingFlags.NonPublic | BindingFlags.Instance);
             Assert.True(Boot.Until(() => server.GetRequests("game").Any(r => r.id == (short)ProtocolClient.ModuleEnum.CS_PlayerVipInfo)
-                && MyGirl.sceneMgr.yj.resources.GetYJRoot().Find("WaitMask(Clone)") == null, 10000), "the YJ scene did not load");
+                && MyGirl.sceneMgr.yj.resources.GetYJRoot().Find("WaitMask(Clone)") == null && !(bool)loading.GetValue(MyGirl.sceneMgr.yj), 10000), "the YJ scene did not load");
             Assert.Empty(Boot.Exceptions());
         }
 
