@@ -124,6 +124,12 @@ namespace SteamDWDLL.Tests
             {
                 Type type = field.FieldType;
                 Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) ? type.GetGenericArguments()[0] : null;
+                string[] art;
+                if (element == typeof(Sprite) && field.GetValue(owner) == null && SpriteLists.TryGetValue(field.Name, out art))
+                {
+                    field.SetValue(owner, art.Select(name => new Sprite { name = name }).ToList());
+                    continue;
+                }
                 if (field.GetValue(owner) != null && element == null || !IsPart(element ?? type))
                 {
                     continue;
@@ -138,8 +144,13 @@ namespace SteamDWDLL.Tests
                 {
                     continue;
                 }
-                Array parts = Array.CreateInstance(element, ListLength);
-                for (int i = 0; i < ListLength; i++)
+                int length;
+                if (!Lengths.TryGetValue(element, out length))
+                {
+                    length = ListLength;
+                }
+                Array parts = Array.CreateInstance(element, length);
+                for (int i = 0; i < length; i++)
                 {
                     parts.SetValue(Part(owner.transform, element, field.Name + i), i);
                 }
@@ -161,8 +172,20 @@ namespace SteamDWDLL.Tests
             { "videoPlayerBackBtnPrefab", typeof(Button) },
         };
 
+        /// <summary>The sprite lists of the prefabs that the code matches by name (the art's names).</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string[]> SpriteLists = new System.Collections.Generic.Dictionary<string, string[]>
+        {
+            { "itemIconSpriteList", new[] { "yj_ccloth_1", "yj_ccloth_2" } },
+        };
+
         /// <summary>How many entries a list of parts holds in the prefabs.</summary>
         private const int ListLength = 8;
+
+        /// <summary>Lists whose prefab holds exactly the entries the code binds: the daily page's seven activity buttons.</summary>
+        private static readonly System.Collections.Generic.Dictionary<Type, int> Lengths = new System.Collections.Generic.Dictionary<Type, int>
+        {
+            { typeof(YJUiDailyBtn), 7 },
+        };
 
         private static bool IsPart(Type type)
         {
