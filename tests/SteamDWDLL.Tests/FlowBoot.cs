@@ -126,6 +126,12 @@ namespace SteamDWDLL.Tests
             {
                 Type type = field.FieldType;
                 Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) ? type.GetGenericArguments()[0] : null;
+                string[] art;
+                if (element == typeof(Sprite) && field.GetValue(owner) == null && SpriteLists.TryGetValue(field.Name, out art))
+                {
+                    field.SetValue(owner, art.Select(name => new Sprite { name = name }).ToList());
+                    continue;
+                }
                 if (field.GetValue(owner) != null && element == null || !IsPart(element ?? type))
                 {
                     continue;
@@ -168,6 +174,12 @@ namespace SteamDWDLL.Tests
             { "videoPlayerBackBtnPrefab", typeof(Button) },
         };
 
+        /// <summary>The sprite lists of the prefabs that the code matches by name (the art's names).</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string[]> SpriteLists = new System.Collections.Generic.Dictionary<string, string[]>
+        {
+            { "itemIconSpriteList", new[] { "yj_ccloth_1", "yj_ccloth_2" } },
+        };
+
         /// <summary>How many entries a list of parts holds in the prefabs.</summary>
         private const int ListLength = 8;
 
@@ -175,6 +187,7 @@ namespace SteamDWDLL.Tests
         private static readonly System.Collections.Generic.Dictionary<string, int> Lengths = new System.Collections.Generic.Dictionary<string, int>
         {
             { "YJUiMyInfo.itemList", 3 },
+            { "YJUiDaily.btnList", 7 },
         };
 
         private static bool IsPart(Type type)
