@@ -641,7 +641,7 @@ namespace SteamDWDLL.Tests
         }
 
         [Fact]
-        public void TheOutfitOfTheHeroinesNewLevelIsGrantedAndItsUseButtonChangesTheIndexBackground()
+        public void AnOutfitIsBoughtTheOutfitOfTheHeroinesNewLevelIsGrantedAndItsUseButtonChangesTheIndexBackground()
         {
             lock (server.State)
             {
@@ -651,6 +651,19 @@ namespace SteamDWDLL.Tests
             Flow.Click(Ui.company.index.wardrobeBtn);
             List<YJUiCompanyWardrobeItem> items = Kept<List<YJUiCompanyWardrobeItem>>(Ui.company.wardrobe, "itemList");
             int worn = Data.role.indexBgID;
+
+            // An outfit for sale: too few diamonds shows the shortage, enough buys it.
+            YJUiCompanyWardrobeItem forSale = items.Single(i => i.buyBtn.gameObject.activeSelf);
+            Press(forSale.buyBtn);
+            Assert.NotEqual(0, Handled<SC_UnlockClothes>("RtUnlockWardrobe").result);
+            Assert.Equal("衣橱解锁失败：钻石不足", Tip());
+            lock (server.State)
+            {
+                server.State.Player.crystal = MyGirl.configMgr.yj.GetWardrobeList().Single(w => w.id == forSale.GetVideoID()).price;
+            }
+            Press(forSale.buyBtn);
+            Assert.True(Data.wardrobe.IsHave(Handled<SC_AddClothes>("RtAddWardrobe").clothesList.Single()));
+            Assert.True(forSale.useBtn.gameObject.activeSelf);
             Press(Ui.company.index.levelUpBtn);
             int granted = Handled<SC_AddClothes>("RtAddWardrobe").clothesList.First();
             Assert.True(Data.wardrobe.IsHave(granted));
