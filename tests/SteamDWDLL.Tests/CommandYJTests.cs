@@ -124,6 +124,66 @@ namespace SteamDWDLL.Tests
             Press(TipPage().okBtn);
         }
 
+        /// <summary>The live rows a page's list built into its scroll content.</summary>
+        private static T[] ShownIn<T>(ScrollRect list)
+        {
+            return list.content.gameObject.GetComponentsInChildren<T>();
+        }
+
+        /// <summary>How many requests of a kind the game server got.</summary>
+        private int RequestsOf(ProtocolClient.ModuleEnum kind)
+        {
+            return server.GetRequests("game").Count(r => r.id == (short)kind);
+        }
+
+        /// <summary>The stats a story choice's script changes, in the role and in the plot copy.</summary>
+        private static readonly string[] Stats = { "favor", "heart", "talent", "health", "gHeart", "gHot", "gCharm" };
+
+        /// <summary>Those stats of the role or the plot copy.</summary>
+        private static int[] StatsOf(object holder)
+        {
+            return Stats.Select(s => (int)holder.GetType().GetField(s).GetValue(holder)).ToArray();
+        }
+
+        /// <summary>Opens the story line from the index and presses its play button.</summary>
+        private SC_PlayerProcessScheme PressPlay()
+        {
+            Press(Ui.index.bottomMenu.loveBtn);
+            Press(Ui.stroyLine.loveBtn);
+            return Handled<SC_PlayerProcessScheme>("RtStroyLineRun");
+        }
+
+        /// <summary>Plays the open plot to its end: the background on plain lines, a choice where offered.</summary>
+        private void PlayToTheEnd(Action<YJUiStroyPlotSelectListBtn> choose = null)
+        {
+            Assert.True(Boot.Until(() => Ui.stroy.plot.gameObject.activeSelf), "the plot did not open");
+            for (int i = 0; i < 50 && Ui.stroy.plot.gameObject.activeSelf; i++)
+            {
+                List<YJUiStroyPlotSelectListBtn> choices = Kept<List<YJUiStroyPlotSelectListBtn>>(Ui.stroy.plot.selectList, "btnList");
+                if (choices.Count == 0)
+                {
+                    Press(Ui.stroy.plot.bgBtn);
+                }
+                else
+                {
+                    (choose ?? (c => Press(() => Click(c, "BtnClick"))))(choices[0]);
+                }
+            }
+            Assert.False(Ui.stroy.plot.gameObject.activeSelf);
+        }
+
+        /// <summary>The gallery's video cards of the tab open now.</summary>
+        private static List<YJUiGalleryVideoListItem> GalleryCards()
+        {
+            return Kept<List<YJUiGalleryVideoListItem>>(Ui.gallery.videoList, "itemList");
+        }
+
+        /// <summary>Presses a tab of the gallery.</summary>
+        private static void GalleryTab(YJUiGalleryBtnBar.BtnType type)
+        {
+            Flow.Click(Ui.gallery.btnBar.btnList.First(b => b.GetBtnType() == type).btn);
+        }
+
         [Fact]
         public void RenamingKeepsTheNewNameAndAnEmptyNameSendsNothing()
         {
@@ -271,18 +331,6 @@ namespace SteamDWDLL.Tests
             Boot.Frames(5);
             Transform mask = MyGirl.sceneMgr.yj.resources.GetYJRoot().Find("WaitMask(Clone)");
             Assert.Equal("退出中", mask.Find("TipText").GetComponent<Text>().text);
-        }
-
-        /// <summary>The live rows a page's list built into its scroll content.</summary>
-        private static T[] ShownIn<T>(ScrollRect list)
-        {
-            return list.content.gameObject.GetComponentsInChildren<T>();
-        }
-
-        /// <summary>How many requests of a kind the game server got.</summary>
-        private int RequestsOf(ProtocolClient.ModuleEnum kind)
-        {
-            return server.GetRequests("game").Count(r => r.id == (short)kind);
         }
 
         [Fact]
@@ -448,40 +496,6 @@ namespace SteamDWDLL.Tests
 
             Click(row, "FavorBtnClick");
             Assert.Equal("点赞失败：点赞次数不夠", Tip());
-        }
-
-        private static readonly string[] Stats = { "favor", "heart", "talent", "health", "gHeart", "gHot", "gCharm" };
-
-        private static int[] StatsOf(object holder)
-        {
-            return Stats.Select(s => (int)holder.GetType().GetField(s).GetValue(holder)).ToArray();
-        }
-
-        /// <summary>Opens the story line from the index and presses its play button.</summary>
-        private SC_PlayerProcessScheme PressPlay()
-        {
-            Press(Ui.index.bottomMenu.loveBtn);
-            Press(Ui.stroyLine.loveBtn);
-            return Handled<SC_PlayerProcessScheme>("RtStroyLineRun");
-        }
-
-        /// <summary>Plays the open plot to its end: the background on plain lines, a choice where offered.</summary>
-        private void PlayToTheEnd(Action<YJUiStroyPlotSelectListBtn> choose = null)
-        {
-            Assert.True(Boot.Until(() => Ui.stroy.plot.gameObject.activeSelf), "the plot did not open");
-            for (int i = 0; i < 50 && Ui.stroy.plot.gameObject.activeSelf; i++)
-            {
-                List<YJUiStroyPlotSelectListBtn> choices = Kept<List<YJUiStroyPlotSelectListBtn>>(Ui.stroy.plot.selectList, "btnList");
-                if (choices.Count == 0)
-                {
-                    Press(Ui.stroy.plot.bgBtn);
-                }
-                else
-                {
-                    (choose ?? (c => Press(() => Click(c, "BtnClick"))))(choices[0]);
-                }
-            }
-            Assert.False(Ui.stroy.plot.gameObject.activeSelf);
         }
 
         [Fact]
@@ -712,16 +726,6 @@ namespace SteamDWDLL.Tests
                 Handled<SC_PlayerInfo>("RtGetMyInfo");
                 Assert.Equal(before + finished.value, talent ? Data.role.talent : Data.role.health);
             }
-        }
-
-        private static List<YJUiGalleryVideoListItem> GalleryCards()
-        {
-            return Kept<List<YJUiGalleryVideoListItem>>(Ui.gallery.videoList, "itemList");
-        }
-
-        private static void GalleryTab(YJUiGalleryBtnBar.BtnType type)
-        {
-            Flow.Click(Ui.gallery.btnBar.btnList.First(b => b.GetBtnType() == type).btn);
         }
 
         [Fact]
