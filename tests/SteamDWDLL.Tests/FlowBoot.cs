@@ -242,6 +242,7 @@ namespace SteamDWDLL.Tests
             return part;
         }
 
+        /// <summary>Wires one of the project's own parts, unless its kind is being wired already.</summary>
         private static void WireOwn(Component part)
         {
             if (!Wiring.Contains(part.GetType()))
@@ -252,6 +253,7 @@ namespace SteamDWDLL.Tests
             }
         }
 
+        /// <summary>The object's component of that type, added when it has none.</summary>
         private static Component Add(GameObject go, Type type)
         {
             return (Component)GetComponent.MakeGenericMethod(type).Invoke(go, null) ?? (Component)AddComponent.MakeGenericMethod(type).Invoke(go, null);
