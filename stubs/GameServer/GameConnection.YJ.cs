@@ -1113,8 +1113,11 @@ namespace GameServer
                 Ps.InvLabelVotes += time;
             }
             Send(YJOp.Invitation, b => { b.WriteInt(result); b.WriteString(line); });
-            if (result == 0) SendPlayerInfo();
-            if (result == 0) InvitationInfo();
+            if (result == 0)
+            {
+                SendPlayerInfo();
+                InvitationInfo();
+            }
         }
 
         /// <summary>Unlocks an invitation cloth (yj_invitation clothe "id,icon,price") for its diamonds
@@ -1133,8 +1136,11 @@ namespace GameServer
             int result = price < 0 || Ps.InvClothes.Contains(clothId) ? -1 : Pay(PriceDiamond, price) ? 0 : -2;
             if (result == 0) Ps.InvClothes.Add(clothId);
             Send(YJOp.InvitationClothUnlock, b => { b.WriteInt(result); b.WriteInt(character); b.WriteInt(clothId); });
-            if (result == 0) SendPlayerInfo();
-            if (result == 0) InvitationInfo();
+            if (result == 0)
+            {
+                SendPlayerInfo();
+                InvitationInfo();
+            }
         }
 
         /// <summary>Spends a vote on a yj_invitation label ("id,name"); the invitation info follows.
