@@ -207,7 +207,7 @@ namespace SteamDWDLL.Tests
             YJUiMyInfo header = Ui.index.myInfo;
             Flow.Click(header.itemList[0].addBtn);
             Assert.StartsWith("您是否花费", Tip());
-            Press(TipPage().okBtn);
+            TipOk();
             PlayerInfo me = Handled<SC_PlayerInfo>("RtGetMyInfo").playerinfo;
             Assert.Equal(me.crystal, Data.role.diamond);
             Assert.Equal(new[] { me.power, me.money, me.crystal }.Select(v => v.ToString()), header.itemList.Select(i => i.valText.text));
@@ -778,7 +778,7 @@ namespace SteamDWDLL.Tests
             GalleryTab(YJUiGalleryBtnBar.BtnType.ZC);
             YJUiGalleryVideoListItem card = GalleryCards().Single();
             Flow.Click(card.buyBtn);
-            Press(TipPage().okBtn);
+            TipOk();
             Assert.Equal(-3, Handled<SC_MomoryUnLocked>("RtGalleryBuyMomery").result);
             Assert.Equal("解锁失败：钻石不足", Tip());
 
@@ -787,7 +787,7 @@ namespace SteamDWDLL.Tests
                 server.State.Player.crystal = 100;
             }
             Flow.Click(card.buyBtn);
-            Press(TipPage().okBtn);
+            TipOk();
             SC_AddMemory bought = Handled<SC_AddMemory>("RtAddGallery");
             Assert.True(Data.video.IsHave(bought.memorylist.Single()));
             Assert.True(card.selectBtn.gameObject.activeSelf);
@@ -797,7 +797,7 @@ namespace SteamDWDLL.Tests
             card = GalleryCards().Single();
             Assert.True(card.equipBtn.gameObject.activeSelf);
             Flow.Click(card.equipBtn);
-            Press(TipPage().okBtn);
+            TipOk();
             SC_AddMemory unlocked = Handled<SC_AddMemory>("RtAddGallery");
             Assert.True(Data.video.IsHave(unlocked.memorylist.Single()));
             Assert.True(card.selectBtn.gameObject.activeSelf);
@@ -845,7 +845,7 @@ namespace SteamDWDLL.Tests
 
             YJUiInvitationChotheItem cloth = Ui.index.invitation.chotheList[0];
             Flow.Click(cloth.unlockBtn);
-            Press(TipPage().okBtn);
+            TipOk();
             Assert.Equal(0, Handled<SC_InvitationClothUnlock>("RtInvitationUnlockChother").result);
             SC_PlayerInvitationInfo info = Handled<SC_PlayerInvitationInfo>("RtGetInvitationInfo");
             Assert.True(Data.invitation.IsHaveChothe(info.clothlist.Single()));
@@ -853,7 +853,7 @@ namespace SteamDWDLL.Tests
 
             // The second cloth costs more diamonds than are left.
             Flow.Click(Ui.index.invitation.chotheList[1].unlockBtn);
-            Press(TipPage().okBtn);
+            TipOk();
             Handled<SC_InvitationClothUnlock>("RtInvitationUnlockChother");
             Assert.Equal("解锁衣服失败：钻石不足", Tip());
 
