@@ -835,6 +835,7 @@ namespace GameServer
             if (result != 0) return;
             CharacterList(YJOp.CharacterAdd, new List<YJCharacter> { c });
             SendPlayerInfo();
+            StartAffairs();
         }
 
         // ================= chapters =================

@@ -821,7 +821,7 @@ namespace SteamDWDLL.Tests
             Assert.Equal(call.storyid, row.GetStroyID());
             Flow.Click(row.itemBtn);
             Assert.True(Ui.gallery.gameObject.activeSelf);
-            YJUiGalleryVideoListItem card = GalleryCards().Single();
+            YJUiGalleryVideoListItem card = GalleryCards().Single(c => Kept<ConfigDefYJ.YJVideo>(c, "data").id == video);
             Flow.Click(card.selectBtn);
             Assert.True(card.playBtn.gameObject.activeSelf);
             Flow.Click(card.playBtn);
@@ -829,6 +829,59 @@ namespace SteamDWDLL.Tests
             VideoPlayer played = Kept<VideoPlayer>(Kept<MyRawImgVideoPlayer>(Ui.gallery.videoPlay, "videoPlayer"), "videoPlayer");
             Assert.True(played.isPlaying);
             Assert.Equal(MyGirl.resourcesMgr.load.GetVideo(MyGirl.configMgr.yj.GetVideo(video).name), played.url);
+        }
+
+        [Fact]
+        public void AnotherCharactersCallPlaysInTheMessagePageAndItsEndMarksItFinishedOnBothSides()
+        {
+            // Character 2, composed after the first story, gets her call.
+            PressPlay();
+            PlayToTheEnd();
+            Handled<SC_PlayerPhoneStart>("RtPhoneStart");
+            lock (server.State)
+            {
+                server.State.AddItem(MyGirl.configMgr.yj.GetCharacter(2).broke, MyGirl.configMgr.yj.GetCharacter(2).number);
+            }
+            Press(() => MyGirl.commandMgr.yj.Compose(2));
+            SC_PlayerPhoneStart call = Handled<SC_PlayerPhoneStart>("RtPhoneStart");
+            Assert.Equal(2, call.personid);
+            YJDataMessagePhone record = Data.message.GetPhoneist(2).Single();
+
+            Flow.Click(Ui.index.bottomMenu.messageBtn);
+            Flow.Click(Ui.message.btnBar.phoneBtn);
+            YJUiMessageGirlListItem girl = Kept<List<YJUiMessageGirlListItem>>(Ui.message.girlList, "itemList").Single(g => g.GetGirlID() == 2);
+            Assert.True(girl.tipImg.gameObject.activeSelf);
+            Flow.Click(girl.itemBtn);
+            YJUiMessagePhonePageItem row = Kept<List<YJUiMessagePhonePageItem>>(Ui.message.phonePage, "itemList").Single();
+            Assert.Equal(call.storyid, row.GetStroyID());
+
+            // The unwatched call has no back button; the clip's end (which the player reports
+            // through endFun, as the stand-in decodes no frames) reports it and closes the player.
+            foreach (bool watched in new[] { false, true })
+            {
+                Press(row.itemBtn);
+                Assert.True(Boot.Until(() => Kept<MyRawImgVideoPlayer>(Ui.message.video, "videoPlayer") != null), "the call did not play");
+                Assert.Equal(watched, Kept<Button>(Ui.message.video, "backBtn") != null);
+                MyRawImgVideoPlayer player = Kept<MyRawImgVideoPlayer>(Ui.message.video, "videoPlayer");
+                VideoPlayer played = Kept<VideoPlayer>(player, "videoPlayer");
+                Assert.True(played.isPlaying);
+                Assert.Equal(MyGirl.resourcesMgr.load.GetVideo(MyGirl.configMgr.yj.GetStroyInfo(call.storyid.ToString())[0].video), played.url);
+                player.endFun(0);
+                Assert.False(Ui.message.video.gameObject.activeSelf);
+                if (!watched)
+                {
+                    SC_PlayerPhoneFinish finish = Handled<SC_PlayerPhoneFinish>("RtPhoneFinish");
+                    Assert.Equal(1, finish.finish);
+                    Assert.Equal(finish.finish, record.state);
+                    Assert.Equal(finish.finish, row.GetState());
+                    Assert.False(row.tipImg.gameObject.activeSelf || girl.tipImg.gameObject.activeSelf);
+                }
+            }
+            Assert.Equal(1, RequestsOf(ProtocolClient.ModuleEnum.CS_PlayerPhoneFinish));
+            lock (server.State)
+            {
+                Assert.Equal(1, server.State.Phones.Single(p => p.personid == 2).finish);
+            }
         }
 
         [Fact]
