@@ -315,6 +315,13 @@ public class LoadingMgr : MonoBehaviour {
                     yield return wwwObj;
 
                     if(wwwObj.isDone) {
+                        if(wwwObj.error != null) {
+                            Debug.Log("error : " + wwwObj.error);
+                            Fail();
+                            wwwObj.Dispose();
+                            wwwObj = null;
+                            yield break;
+                        }
                         byte[] _bytes = wwwObj.bytes;
                         int _length = _bytes.Length;
 
