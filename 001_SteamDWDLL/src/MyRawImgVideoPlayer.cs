@@ -79,9 +79,8 @@ public class MyRawImgVideoPlayer : MonoBehaviour
 
     void PrepareComplete(VideoPlayer _player)
     {
-        // startTime wins over startFrame, and only values above 0 seek. startTime is set only by
-        // SetUrlTime and SetTime, so a value left from an earlier call still overrides a later
-        // startFrame.
+        // startTime wins over startFrame, and only values above 0 seek. SetUrlFrame clears
+        // startTime, so a time left from an earlier video does not override its frame.
         if (startTime > 0)
         {
             videoPlayer.time = startTime;
@@ -205,6 +204,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
             startFrame = _startFrame;
+            startTime = -1;
             endFrame = _endFrame;
             videoPlayer.isLooping = _isLoop;
             videoPlayer.url = _url;

@@ -196,6 +196,7 @@ public class MyVideoPlayer : MonoBehaviour
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
             startFrame = _startFrame;
+            startTime = -1;
             endFrame = _endFrame;
             videoPlayer.isLooping = _isLoop;
             videoPlayer.url = _url;
