@@ -112,7 +112,16 @@ public class SDKFB : MonoBehaviour
             if (_www.isDone && string.IsNullOrEmpty(_www.error) && !string.IsNullOrEmpty(_www.text))
             {
                 freeIadInfo = new FBPrepayInfo();
-                freeIadInfo = JsonUtility.FromJson<FBPrepayInfo>(_www.text);
+                try
+                {
+                    freeIadInfo = JsonUtility.FromJson<FBPrepayInfo>(_www.text);
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("JQ_SDK_GetOrder parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("JQ_SDK_GetOrder : Success ......");
                 Debug.Log("JQ_SDK_GetOrder : " + _www.text);
                 if (freeIadInfo.code == 0 && !string.IsNullOrEmpty(freeIadInfo.server_order_id))

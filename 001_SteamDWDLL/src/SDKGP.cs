@@ -198,7 +198,16 @@ public class SDKGP : MonoBehaviour
             if (_www.isDone && string.IsNullOrEmpty(_www.error) && !string.IsNullOrEmpty(_www.text))
             {
                 GPPrepayInfo _info = new GPPrepayInfo();
-                _info = JsonUtility.FromJson<GPPrepayInfo>(_www.text);
+                try
+                {
+                    _info = JsonUtility.FromJson<GPPrepayInfo>(_www.text);
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("GP_GetOrder parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("GP_GetOrder : Success ......");
                 Debug.Log("GP_GetOrder : " + _info.server_order_id);
                 Debug.Log("GP_GetOrder : " + _info.pay_id);

@@ -248,7 +248,16 @@ public class SDKHUAWEI : MonoBehaviour
             if (_www.isDone && string.IsNullOrEmpty(_www.error) && !string.IsNullOrEmpty(_www.text))
             {
                 HUAWEIPrepayInfo _info = new HUAWEIPrepayInfo();
-                _info = JsonUtility.FromJson<HUAWEIPrepayInfo>(_www.text);
+                try
+                {
+                    _info = JsonUtility.FromJson<HUAWEIPrepayInfo>(_www.text);
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("hw_order parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("hw_order : Success ......");
                 Debug.Log("hw_order : " + _info.server_order_id);
                 Debug.Log("hw_order : " + _info.pay_id);

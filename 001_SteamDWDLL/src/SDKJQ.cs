@@ -166,13 +166,23 @@ public class SDKJQ : MonoBehaviour
                 JQPrepayInfo _info = new JQPrepayInfo();
                 _info.prepay = new JQPrepay();
                 // The parsed result replaces _info. Field names must match the server's JSON keys.
-                _info = JsonUtility.FromJson<JQPrepayInfo>(_www.text);
-                Debug.Log("JQ_SDK_GetOrder : Success ......");
-                Debug.Log("JQ_SDK_GetOrder : " + _info.server_order_id);
-                Debug.Log("JQ_SDK_GetOrder : " + _info.pay_id);
-                // Price and title come from the shop config for the returned buy_id. int.Parse
-                // throws if buy_id is missing or non-numeric.
-                ConfigDefYJ.YJShop _sp = MyGirl.configMgr.yj.GetShopItem(int.Parse(_info.buy_id));
+                ConfigDefYJ.YJShop _sp;
+                try
+                {
+                    _info = JsonUtility.FromJson<JQPrepayInfo>(_www.text);
+                    Debug.Log("JQ_SDK_GetOrder : Success ......");
+                    Debug.Log("JQ_SDK_GetOrder : " + _info.server_order_id);
+                    Debug.Log("JQ_SDK_GetOrder : " + _info.pay_id);
+                    // Price and title come from the shop config for the returned buy_id. int.Parse
+                    // throws if buy_id is missing or non-numeric.
+                    _sp = MyGirl.configMgr.yj.GetShopItem(int.Parse(_info.buy_id));
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("JQ_SDK_GetOrder parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("JQ_SDK_GetOrder : " + _sp.priceUSD);
                 Debug.Log("JQ_SDK_GetOrder : " + _sp.title);
                 string _roleName = "";

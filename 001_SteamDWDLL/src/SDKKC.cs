@@ -173,12 +173,22 @@ public class SDKKC : MonoBehaviour
             {
                 KCPrepayInfo _info = new KCPrepayInfo();
                 _info.prepay = new KCPrepay();
-                _info = JsonUtility.FromJson<KCPrepayInfo>(_www.text);
-                Debug.Log("JQ_SDK_GetOrder : Success ......");
-                Debug.Log("JQ_SDK_GetOrder : " + _info.server_order_id);
-                Debug.Log("JQ_SDK_GetOrder : " + _info.pay_id);
-                // int.Parse throws if buy_id is missing or non-numeric.
-                ConfigDefYJ.YJShop _sp = MyGirl.configMgr.yj.GetShopItem(int.Parse(_info.buy_id));
+                ConfigDefYJ.YJShop _sp;
+                try
+                {
+                    _info = JsonUtility.FromJson<KCPrepayInfo>(_www.text);
+                    Debug.Log("JQ_SDK_GetOrder : Success ......");
+                    Debug.Log("JQ_SDK_GetOrder : " + _info.server_order_id);
+                    Debug.Log("JQ_SDK_GetOrder : " + _info.pay_id);
+                    // int.Parse throws if buy_id is missing or non-numeric.
+                    _sp = MyGirl.configMgr.yj.GetShopItem(int.Parse(_info.buy_id));
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("JQ_SDK_GetOrder parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("JQ_SDK_GetOrder : " + _sp.price);
                 Debug.Log("JQ_SDK_GetOrder : " + _sp.title);
                 string _roleName = "";

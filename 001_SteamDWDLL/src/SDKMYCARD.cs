@@ -102,7 +102,16 @@ public class SDKMYCARD : MonoBehaviour
             if (_www.isDone && string.IsNullOrEmpty(_www.error) && !string.IsNullOrEmpty(_www.text))
             {
                 MYCARDPrepayInfo _info = new MYCARDPrepayInfo();
-                _info = JsonUtility.FromJson<MYCARDPrepayInfo>(_www.text);
+                try
+                {
+                    _info = JsonUtility.FromJson<MYCARDPrepayInfo>(_www.text);
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("mycard_order parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
                 Debug.Log("mycard_order : Success ......");
                 Debug.Log("mycard_order : " + _info.server_order_id);
                 Debug.Log("mycard_order : " + _info.pay_id);

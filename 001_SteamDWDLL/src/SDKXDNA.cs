@@ -295,7 +295,16 @@ public class SDKXDNA : MonoBehaviour
             {
                 Debug.Log(data);
                 SZSDKChargeOrder info = new SZSDKChargeOrder();
-                info = JsonUtility.FromJson<SZSDKChargeOrder>(data);
+                try
+                {
+                    info = JsonUtility.FromJson<SZSDKChargeOrder>(data);
+                }
+                catch (System.Exception _e)
+                {
+                    Debug.Log("GP_GetOrder parse error : " + _e.Message);
+                    isCanPay = true;
+                    yield break;
+                }
 
                 Debug.Log("GP_GetOrder : Success ......");
                 Debug.Log("GP_GetOrder : " + info.Orderid);
