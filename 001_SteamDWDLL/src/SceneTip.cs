@@ -132,7 +132,7 @@ public class SceneTip : MonoBehaviour {
     }
 
     /// <summary>
-    /// OpenTip3 does not change isClear. A reused page runs Init again with the new text.
+    /// OpenTip3 does not change isClear. An open page is rebuilt and runs Init with the new text.
     /// </summary>
     public void OpenTip3(string _tip) {
         if (this.tipPage3 == null) {
@@ -144,7 +144,9 @@ public class SceneTip : MonoBehaviour {
                 this.tipPage3.Init(_tip);
             }
         } else {
-            this.tipPage3.Init(_tip);
+            DestroyImmediate(this.tipPage3.gameObject);
+            this.tipPage3 = null;
+            OpenTip3(_tip);
         }
     }
 
