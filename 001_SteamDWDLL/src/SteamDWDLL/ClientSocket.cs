@@ -161,6 +161,7 @@ namespace SteamDWDLL
         {
             if (this.tcpClient != null)
             {
+                this.Stop = true;
                 // Closing the stream makes a Read blocked in the listener throw.
                 if (this.stream != null)
                 {
@@ -236,7 +237,7 @@ namespace SteamDWDLL
 
         /// <summary>
         /// Always reads once, blocking, then keeps reading while bytes are already available. A
-        /// read of 0 adds nothing.
+        /// read of 0 means the peer closed the connection and throws "Read failure".
         /// </summary>
         public void ReceiveData(NetworkStream stream, int BufferSize)
         {
@@ -249,6 +250,10 @@ namespace SteamDWDLL
                     if (size > 0)
                     {
                         this.receiveBufferPool.Write(bytes, size);
+                    }
+                    else
+                    {
+                        throw new Exception("Read failure");
                     }
                 }
                 while (stream.DataAvailable);
