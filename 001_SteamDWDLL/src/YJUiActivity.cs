@@ -140,7 +140,7 @@ public class YJUiActivity : MonoBehaviour
                 GameObject _itemObj = Instantiate(titleItemPrefab.gameObject, titleList.content.transform) as GameObject;
                 _itemObj.transform.localScale = Vector3.one;
 
-                _itemObj.transform.localPosition = new Vector3(scrollWidth, _posY, 0);
+                _itemObj.transform.localPosition = new Vector3(scrollWidth / 2, _posY, 0);
 
                 YJUiActivityTitleItem _item = _itemObj.GetComponent<YJUiActivityTitleItem>();
                 _item.Init();
