@@ -421,7 +421,8 @@ public class YJUiChapterAnimation : MonoBehaviour
 
 	/// <summary>
 	/// scoreBarProgressList holds running totals, so each card's tween grows the bar from the
-	/// previous card's fill.
+	/// previous card's fill. Its last entry is the overall value, so a card without a result of its
+	/// own leaves the bar as it is.
 	/// </summary>
 	private void AniScoreText()
 	{
@@ -437,13 +438,19 @@ public class YJUiChapterAnimation : MonoBehaviour
 			{
 				ShowCardScore(scoreTextList[1], cardList[1].GetQuality());
 
-				scoreBar.rectTransform.DOSizeDelta(new Vector2(scoreBarWidth * scoreBarProgressList[1], scoreBarHeight), 0.5f).Play();
+				if(scoreBarProgressList.Count >= 3)
+				{
+					scoreBar.rectTransform.DOSizeDelta(new Vector2(scoreBarWidth * scoreBarProgressList[1], scoreBarHeight), 0.5f).Play();
+				}
 			}
 			else if(aniSkip == 2 && scoreTextList.Count >= 3)
 			{
 				ShowCardScore(scoreTextList[2], cardList[2].GetQuality());
 
-				scoreBar.rectTransform.DOSizeDelta(new Vector2(scoreBarWidth * scoreBarProgressList[2], scoreBarHeight), 0.5f).Play();
+				if(scoreBarProgressList.Count >= 4)
+				{
+					scoreBar.rectTransform.DOSizeDelta(new Vector2(scoreBarWidth * scoreBarProgressList[2], scoreBarHeight), 0.5f).Play();
+				}
 			}
 		}
 	}
