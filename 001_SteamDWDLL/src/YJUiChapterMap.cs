@@ -102,8 +102,8 @@ public class YJUiChapterMap : MonoBehaviour
             if(curYJChapterMain != null && curYJChapterMain.nodeList != null)
             {
                 int index = 0;
-                // Only the first nodeList.Count slots are written here; slots beyond that keep
-                // whatever state they had.
+                // Only the first nodeList.Count slots are written here; slots beyond that are
+                // closed.
                 for (int i = 0; i < curYJChapterMain.nodeList.Count; i++)
                 {
                     if (index < normaNodelList.Count && index < imgNodeList.Count)
@@ -114,6 +114,11 @@ public class YJUiChapterMap : MonoBehaviour
                         imgNodeList[index].SetData(curYJChapterMain.nodeList[i]);
                         index++;
                     }
+                }
+                for (; index < normaNodelList.Count; index++)
+                {
+                    normaNodelList[index].Close();
+                    imgNodeList[index].Close();
                 }
             }
         }
