@@ -114,6 +114,7 @@ public class YJUiChapterNodeInfo : MonoBehaviour
             if (!string.IsNullOrEmpty(curChapter.chaptericon) && curChapter.chaptericon != "0")
             {
                 icon.gameObject.SetActive(true);
+                icon.texture = MyGirl.resourcesMgr.load.GetIconResources(curChapter.chaptericon);
                 chapterText.text = "";
             }
             else
