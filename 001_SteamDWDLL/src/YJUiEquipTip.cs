@@ -11,6 +11,7 @@ public class YJUiEquipTip : MonoBehaviour
 	public Text tipText;
 	//=============================================================
 	private int equipID = 0;
+	private float oneLineHeight = 0;
 	//=============================================================
 	//==========================================================================
 	//=============================================================
@@ -43,7 +44,10 @@ public class YJUiEquipTip : MonoBehaviour
 			if (_tip.Length % oneLineLen > 0) {
 				lineNum++;
 			}
-			float height = lineNum * this.tipText.rectTransform.rect.height;
+			if (this.oneLineHeight <= 0) {
+				this.oneLineHeight = this.tipText.rectTransform.rect.height;
+			}
+			float height = lineNum * this.oneLineHeight;
 			this.tipText.rectTransform.sizeDelta = new Vector2 (this.tipText.rectTransform.rect.width, height);
 			// The background takes the new text height, so GetHeight reports the wrapped size.
 			this.tipImg.rectTransform.sizeDelta = new Vector2 (this.tipImg.rectTransform.rect.width, this.tipText.rectTransform.rect.height);
