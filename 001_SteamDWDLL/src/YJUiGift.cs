@@ -60,6 +60,7 @@ public class YJUiGift : MonoBehaviour
             {
                 giftItemLB[i].Init();
                 giftItemLB[i].SetData(list[i]);
+                itemList.Add(giftItemLB[i]);
             }
 
             if (pos > itemScrollWidth)
