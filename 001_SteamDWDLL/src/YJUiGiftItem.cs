@@ -92,6 +92,7 @@ public class YJUiGiftItem : MonoBehaviour
             }
             else
             {
+                isCanClick = true;
                 overIcon.gameObject.SetActive(false);
             }
         }
