@@ -215,6 +215,14 @@ public class YJUiGuide : MonoBehaviour
         if (isStartGuide)
         {
             ConfigDefYJ.YJGuide config = MyGirl.configMgr.yj.GetGuide(guideID, skip);
+            if (config != null && !isAddSkip)
+            {
+                ConfigDefYJ.YJGuide startConfig = new ConfigDefYJ.YJGuide();
+                startConfig.scene = config.startscene;
+                startConfig.target = config.starttarget;
+                startConfig.isbgclick = 0;
+                config = startConfig;
+            }
             if (config != null)
             {
                 CreateGuide(config);
