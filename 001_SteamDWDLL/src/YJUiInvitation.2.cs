@@ -72,6 +72,7 @@ public class YJUiInvitationChotheItem : MonoBehaviour
     public void Clear()
     {
         selectIcon.gameObject.SetActive(false);
+        selectBg.sprite = unselectBgSprite;
     }
 
     public void UpdateUi()
