@@ -56,7 +56,7 @@ public class YJUiMoonCard : MonoBehaviour
             {
                 priceStr += "￥";
             }
-            priceStr = moonCardConfig.price.ToString() + "￥";
+            priceStr += moonCardConfig.price.ToString();
             priceText.text = priceStr;
             if (moonCardConfig.itemList != null)
             {
