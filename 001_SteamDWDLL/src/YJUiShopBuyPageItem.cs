@@ -150,7 +150,8 @@ public class YJUiShopBuyPageItem : MonoBehaviour
                 {
                     priceText.text = (itemData.price).ToString() + " ¥";
                 }
-                priceText.text = (itemData.price).ToString() + " ¥";
+                priceIcon.gameObject.SetActive(false);
+                priceText.transform.localPosition = priceTextPosRMB;
             }
             // 如果购买类型为 钻石
             else if (itemData.priceType == (int)YJDataShopBuyItem.PriceType.DIAMOND)
