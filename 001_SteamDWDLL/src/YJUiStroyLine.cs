@@ -47,7 +47,7 @@ public class YJUiStroyLine : MonoBehaviour
 
         // Cached before CreateItem can widen the content. MoveCurrentEvent resets to this position
         // every time, and CreateItem reuses the cached height when it resizes.
-        itemScrollPos = itemScroll.transform.position;
+        itemScrollPos = itemScroll.content.localPosition;
         itemScrollWidth = itemScroll.content.rect.width;
         itemScrollHeight = itemScroll.content.rect.height;
 
