@@ -41,6 +41,7 @@ public class YJUiStroyLineItem : MonoBehaviour
     {
         isLastItem = false;
         isUnlock = false;
+        maskImg.gameObject.SetActive(true);
         selectImg.gameObject.SetActive(false);
         tipText.text = "";
         dayText.text = "";
