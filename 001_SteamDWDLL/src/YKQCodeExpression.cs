@@ -58,8 +58,8 @@ public class YKQCodeExpression {
         }
     }
     /// <summary>
-    /// Arguments are "ID,count". Adds to the first entry with that ID. When the last entry is
-    /// reached without a match, a new entry is appended with its type read from the equip config.
+    /// Arguments are "ID,count". Adds to the first entry with that ID. When no entry matches,
+    /// a new entry is appended with its type read from the equip config.
     /// </summary>
     public void AddItem(List<string> _parList) {
         if (_parList != null && _parList.Count >= 2) {
@@ -68,11 +68,11 @@ public class YKQCodeExpression {
             if (Int32.TryParse(_parList[0], out ID) && Int32.TryParse(_parList[1], out count)) {
                 int length = 0;
                 length = MyGirl.sceneMgr.ykq.data.roleCopy.equipList.Count;
-                for (int i = 0; i < length; i += 1) {
-                    if (ID == MyGirl.sceneMgr.ykq.data.roleCopy.equipList[i].ID) {
+                for (int i = 0; i <= length; i += 1) {
+                    if (i < length && ID == MyGirl.sceneMgr.ykq.data.roleCopy.equipList[i].ID) {
                         MyGirl.sceneMgr.ykq.data.roleCopy.equipList[i].count += count;
                         break;
-                    } else if (i == length - 1) {
+                    } else if (i == length) {
                         ConfigDefYKQ.YKQEquip equip = MyGirl.configMgr.ykq.GetEquip(ID);
                         YKQDataEquipItem item = new YKQDataEquipItem();
                         item.ID = ID;
