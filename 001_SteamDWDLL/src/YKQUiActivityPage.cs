@@ -181,8 +181,8 @@ public class YKQUiActivityPage : MonoBehaviour
             else if (activityData.type == 2)
             {
                 // Type 2 lists several item goals as "id,amount;id,amount". Each target entry is
-                // read with the currentValue entry at the same index. This needs currentValue to
-                // list the same items in the same order, each with at least two numbers.
+                // read with the currentValue entry at the same index, so currentValue should list
+                // the same items in the same order. A missing or short entry shows progress 0.
                 List<string> l1 = MyGirl.utilString.CutString(activityData.targetValue, ';');
                 List<string> l2 = MyGirl.utilString.CutString(activityData.currentValue, ';');
 
@@ -191,7 +191,7 @@ public class YKQUiActivityPage : MonoBehaviour
                     for (int i = 0; i < l1.Count; i++)
                     {
                         List<int> l3 = MyGirl.utilString.CutStringToInt(l1[i], ',');
-                        List<int> l4 = MyGirl.utilString.CutStringToInt(l2[i], ',');
+                        List<int> l4 = (l2 != null && i < l2.Count) ? MyGirl.utilString.CutStringToInt(l2[i], ',') : null;
 
                         if (l3 != null && l3.Count >= 2)
                         {
@@ -202,7 +202,7 @@ public class YKQUiActivityPage : MonoBehaviour
                                 l5.Add(l3[1] + "");
                                 l5.Add(tEquip.name);
                                 List<string> strs = l5;
-                                descText.text += MyGirl.language.ykq.Activity(15, strs) + " (" + l4[1] + "/" + l3[1] + ")";
+                                descText.text += MyGirl.language.ykq.Activity(15, strs) + " (" + ((l4 != null && l4.Count >= 2) ? l4[1] : 0) + "/" + l3[1] + ")";
                                 // A line break is added after every shown goal except the last
                                 // entry, so the text does not end in a blank line.
                                 if (i < l1.Count - 1)
