@@ -182,11 +182,13 @@ public class YKQUiEquipBuyPage : MonoBehaviour
         if (buyData.priceType == 2)
         {
             diamondIcon.gameObject.SetActive(true);
+            moneyIcon.gameObject.SetActive(false);
             priceText.text = GetPrice(_buyCount).ToString();
         }
         else if (buyData.priceType == 3)
         {
             moneyIcon.gameObject.SetActive(true);
+            diamondIcon.gameObject.SetActive(false);
             priceText.text = GetPrice(_buyCount).ToString();
         }
     }
