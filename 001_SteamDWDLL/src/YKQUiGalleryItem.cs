@@ -321,6 +321,8 @@ public class YKQUiGalleryItem : MonoBehaviour
                     this.nameText.gameObject.SetActive( true );
                     this.lockMask.gameObject.SetActive( false );
                     this.equipImg.gameObject.SetActive( false );
+                    this.equipBtn.gameObject.SetActive( false );
+                    this.equipText.gameObject.SetActive( false );
                 }
                 else
                 {
