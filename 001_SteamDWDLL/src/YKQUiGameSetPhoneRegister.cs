@@ -53,7 +53,7 @@ public class YKQUiGameSetPhoneRegister : MonoBehaviour
 
         closeBtn.onClick.AddListener(CloseBtnClick);
         linkBtn.onClick.AddListener(LinkBtnClick);
-        verificationCodeBtn.onClick.AddListener(CloseBtnClick);
+        verificationCodeBtn.onClick.AddListener(VerificationCodeBtnClick);
 
         this.Hide();
     }
