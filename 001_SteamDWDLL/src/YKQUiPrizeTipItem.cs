@@ -194,11 +194,15 @@ public class YKQUiPrizeTipItem : MonoBehaviour {
 
 		equipItem.SetData( data);
 
+		moveWidth									+= equipItem.GetWidth() + START_OFFSET;
+
 		float startX								= equipItem.transform.localPosition.x + START_OFFSET + equipItem.GetWidth() / 2;
 
 		CheckNumber( _count, startX, START_OFFSET);
 
 
+
+		equipItem.transform.localPosition			= new Vector3( equipItem.transform.localPosition.x - moveWidth / 2, equipItem.transform.localPosition.y, equipItem.transform.localPosition.z);
 
 		MoveX();
 
