@@ -76,10 +76,10 @@ public class YKQUiShopEquipListPage : MonoBehaviour {
                         equipList.content.sizeDelta = new Vector2(width, scrollHeight);
                     }
                 }
-                // When content reaches under the button bar, it grows by the bar width so the last
-                // items can scroll out from behind it.
-                if(equipList.content.rect.width > scrollWidth - MyGirl.sceneMgr.ykq.ui.shop.btnBar.GetBarWidth()) {
-                    equipList.content.sizeDelta = new Vector2(equipList.content.rect.width + MyGirl.sceneMgr.ykq.ui.shop.btnBar.GetBarWidth(), scrollHeight);
+                // When the items reach under the button bar, content takes their width plus the bar
+                // width so the last items can scroll out from behind it.
+                if(width > scrollWidth - MyGirl.sceneMgr.ykq.ui.shop.btnBar.GetBarWidth()) {
+                    equipList.content.sizeDelta = new Vector2(width + MyGirl.sceneMgr.ykq.ui.shop.btnBar.GetBarWidth(), scrollHeight);
                 }
             }
         }
