@@ -367,6 +367,13 @@ public class YKQUiStroyDialogue : MonoBehaviour
         // Only active elements are touched; hidden ones keep alpha 0 until a later SetData.
         if (faceBg.activeSelf)
         {
+            RawImage[] rawList = faceBg.GetComponentsInChildren<RawImage>();
+            for (int i = 0; i < rawList.Length; i++)
+            {
+                Color rc = rawList[i].color;
+                rc.a = 1f;
+                rawList[i].color = rc;
+            }
             Image[] list = faceBg.GetComponentsInChildren<Image>();
             if (list != null && list.Length > 0)
             {
@@ -416,6 +423,13 @@ public class YKQUiStroyDialogue : MonoBehaviour
     {
         if (faceBg.activeSelf)
         {
+            RawImage[] rawList = faceBg.GetComponentsInChildren<RawImage>();
+            for (int i = 0; i < rawList.Length; i++)
+            {
+                Color rc = rawList[i].color;
+                rc.a = _fade > 1f ? 1f : _fade;
+                rawList[i].color = rc;
+            }
             Image[] list = faceBg.GetComponentsInChildren<Image>();
             if (list != null && list.Length > 0)
             {
