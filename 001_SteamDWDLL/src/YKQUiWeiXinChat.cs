@@ -263,6 +263,7 @@ public class YKQUiWeiXinChat : MonoBehaviour
     void AudioOver()
     {
         isPlayAudio = false;
+        waitTime = 0;
         myAudio.Stop();
 
         MyGirl.sceneMgr.ykq.ui.weiXin.NextStroy(stroyData.nextid);//声音播完自动点击下一条聊天
