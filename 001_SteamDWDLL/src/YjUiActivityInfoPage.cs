@@ -36,6 +36,8 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 	/// </summary>
 	private int urlLoadingFailCount;
 
+	private string currentImgUrl;
+
 
 	//---------- base function ----------
 
@@ -134,6 +136,7 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 		activityTargetPage = 0;
 		activityState = 0;
 		urlLoadingFailCount = 0;
+		currentImgUrl = null;
 
 		prizeTitleText.gameObject.SetActive (false);
 
@@ -192,6 +195,7 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 			this.activityState = _data.state;
 
 			//图片
+			this.currentImgUrl = _data.imgUrl;
 			CheckImgUrl(_data.imgUrl);
 
 			//获得物品
@@ -277,14 +281,14 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 					for (int i = 0; i < targetStrList.Count; i++) {
 
 						List<int> targetNumList = MyGirl.utilString.CutStringToInt (targetStrList[i], ',');
-						List<int> currentNumList = MyGirl.utilString.CutStringToInt (currentStrList [i], ',');
+						List<int> currentNumList = (currentStrList != null && i < currentStrList.Count) ? MyGirl.utilString.CutStringToInt (currentStrList [i], ',') : null;
 
 						if (targetNumList != null && targetNumList.Count >= 2) {
 
 							ConfigDefYJ.YJEquip equipData = MyGirl.configMgr.yj.GetEquip (targetNumList [0]);
 							if (equipData != null) {
 
-								infoText.text += "购买" + targetNumList [1] + "个" + equipData.name + " (" + currentNumList [1] + "/" + targetNumList [1] + ")";
+								infoText.text += "购买" + targetNumList [1] + "个" + equipData.name + " (" + ((currentNumList != null && currentNumList.Count >= 2) ? currentNumList [1] : 0) + "/" + targetNumList [1] + ")";
 								if (i < targetStrList.Count - 1) {
 									infoText.text += "\n";
 								}
@@ -542,9 +546,9 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 			//保存Texture2D
 			MyGirl.sceneMgr.yj.data.activity.SaveImgTexture(_url, _texture);
 
-			if (gameObject.activeSelf) {
+			if (gameObject.activeSelf && _url == currentImgUrl) {
 				// Re-entering now finds the cached texture. This is skipped when the page was
-				// closed in the meantime.
+				// closed or switched to another activity in the meantime.
 				CheckImgUrl (_url);
 			}
 
