@@ -56,7 +56,7 @@ public class ZL_StringCode
 
             int index1 = -1;
             int index2 = -1;
-            if (_str.Substring(0, 3) == "if(" && _str.IndexOf("){") != -1 && _str.IndexOf('}') != -1)
+            if (_str.StartsWith("if(", System.StringComparison.Ordinal) && _str.IndexOf("){") != -1 && _str.IndexOf('}') != -1)
             {
                 Debug.Log("ZL_StringCode : " + ZL_StringCodeDef.AnalysisType.IF_EXPRESSION);
                 ar.type = ZL_StringCodeDef.AnalysisType.IF_EXPRESSION;
@@ -72,7 +72,7 @@ public class ZL_StringCode
                     expression.Analysis(_str.Substring(index1, index2 - index1));
                 }
             }
-            else if (_str.Substring(0, 3) == "if(" && _str.IndexOf(')') != -1)
+            else if (_str.StartsWith("if(", System.StringComparison.Ordinal) && _str.IndexOf(')') != -1)
             {
                 Debug.Log("ZL_StringCode : " + ZL_StringCodeDef.AnalysisType.IF);
                 ar.type = ZL_StringCodeDef.AnalysisType.IF;
@@ -82,7 +82,7 @@ public class ZL_StringCode
                 index2 = _str.LastIndexOf(')');
                 ar.isTrue = analysisIf.Analysis(_str.Substring(index1, index2 - index1));
             }
-            else if (_str.Substring(0, 1) == "{" && _str.IndexOf('}') != -1)
+            else if (_str.StartsWith("{", System.StringComparison.Ordinal) && _str.IndexOf('}') != -1)
             {
                 Debug.Log("ZL_StringCode : " + ZL_StringCodeDef.AnalysisType.EXPRESSION);
                 ar.type = ZL_StringCodeDef.AnalysisType.EXPRESSION;
