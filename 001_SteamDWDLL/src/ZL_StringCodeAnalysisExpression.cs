@@ -150,7 +150,7 @@ public class ZL_StringCodeAnalysisExpression
                 }
                 else 
                 {
-                    if (temp == "+" || temp == "-" || temp == "*" || temp == "/" || temp == "%") 
+                    if (!bracket && (temp == "+" || temp == "-" || temp == "*" || temp == "/" || temp == "%")) 
                     {
                         isAnalysis = false;
                         bracket = false;
