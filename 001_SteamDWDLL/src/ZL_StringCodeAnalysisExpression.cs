@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 // 解析表达式
@@ -450,7 +451,7 @@ public class ZL_StringCodeAnalysisExpression
                     return MyGirl.stringCode.temp.GetTemp(_str);
                 }
                 float number;
-                if (float.TryParse(_str, out number))
+                if (float.TryParse(_str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number))
                 {
                     return number;
                 }

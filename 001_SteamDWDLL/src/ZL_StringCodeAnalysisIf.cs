@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -192,6 +193,15 @@ public class ZL_StringCodeAnalysisIf
                         else
                         {
                             isFunAnalysis = false;
+
+                            if (i == _str.Length - 1)
+                            {
+                                isAnalysising = false;
+
+                                IfStruct ifStruct = CreateIfStruct(_str.Substring(anaStartIndex, _str.Length - anaStartIndex));
+
+                                returnStr += Result(ifStruct).ToString();
+                            }
                         }
                     }
                     else
@@ -297,6 +307,15 @@ public class ZL_StringCodeAnalysisIf
             ifStruct.operation = "bool";
 
             ifStruct.value = _str;
+        }
+        else
+        {
+            // Any other bare token, such as a bool function call, is compared with true.
+            ifStruct.operation = "==";
+
+            ifStruct.left = _str;
+
+            ifStruct.right = "true";
         }
 
         Debug.Log("ZL_StringCodeAnalysisIf : operation  " + ifStruct.operation);
@@ -574,7 +593,7 @@ public class ZL_StringCodeAnalysisIf
 
                     float fVlaue = 0;
 
-                    if (float.TryParse(_str, out fVlaue))
+                    if (float.TryParse(_str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fVlaue))
                     {
                         ifResultStruct.floatResult = fVlaue;
                     }
