@@ -244,8 +244,8 @@ public class ZL_UtilString
     }
 
     /// <summary>
-    /// Uses the first '&gt;' in the whole string. For "&lt;color=#ff0000&gt;Hi&lt;/color&gt;":
-    /// '&gt;' is at 14 and "&lt;/color&gt;" at 17, so the length is 17+1-8-8 = 2, giving "Hi".
+    /// Uses the first '&gt;' after the opening tag. For "&lt;color=#ff0000&gt;Hi&lt;/color&gt;":
+    /// '&gt;' is at 14 and "&lt;/color&gt;" at 17, so the length is 17-14-1 = 2, giving "Hi".
     /// </summary>
     public string DelRichTextColor(string _string)
     {
@@ -259,11 +259,11 @@ public class ZL_UtilString
 
         if (startIndex != -1 && endIndex != -1)
         {
-            int flayIndex = _string.IndexOf(">");
+            int flayIndex = _string.IndexOf(">", startIndex);
 
             if (flayIndex != -1)
             {
-                _string = _string.Substring(flayIndex + 1, endIndex + 1 - endStr.Length - startStr.Length);
+                _string = _string.Substring(flayIndex + 1, endIndex - flayIndex - 1);
 
                 return _string;
             }
