@@ -286,6 +286,25 @@ namespace SteamDWDLL.Tests
         }
 
         [Fact]
+        public void AVideoTheServerLacksStopsTheLoadingAndIsNeitherSavedNorRecorded()
+        {
+            server.Settings.LoadingClose = 0;
+            server.State.Resources.Add(new TalsaTo.GameResourceInfo { idx = server.State.Resources.Count + 1, name = "yj_v_none", type = 5, ver = 1, gid = 2 });
+            using (Flow.OpenLogin(server))
+            {
+                Flow.ToStartScreen();
+                Flow.Click(MyGirl.sceneMgr.startAndLoading.startBtn);
+                Assert.True(Boot.Until(() => server.GetHttpHits().Any(h => h.path == "/Android/vd/yj_v_none.mp4")));
+                Boot.Until(() => false, 500);
+
+                Assert.Equal(0, PlayerPrefs.GetInt("yj_v_none", 0));
+                Assert.Equal("", PlayerPrefs.GetString("MP4LIST", ""));
+                Assert.False(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "yj_v_none.mp4")));
+                Assert.DoesNotContain(server.GetRequests("game"), r => r.id == (short)G.CS_LoadingFinish);
+            }
+        }
+
+        [Fact]
         public void EnteringTheStoryOpensTheGameSessionLogsInWithTheSignAndFinishesLocalLoading()
         {
             using (Flow.OpenLogin(server))
@@ -357,7 +376,7 @@ namespace SteamDWDLL.Tests
         }
 
         [Fact]
-        public void TheServerClosingTheSessionReturnsToTheLoginSceneWithTheCloseType()
+        public void TheServerClosingTheSessionReturnsToTheLoginSceneWithTheCloseTypeAndADroppedLinkRaisesTheNetError()
         {
             using (Flow.OpenLogin(server))
             {
@@ -372,6 +391,13 @@ namespace SteamDWDLL.Tests
                 Assert.True(Boot.Until(() => server.GameConnections().Count == 0));
                 Assert.True(Boot.Until(() => MyGirl.dataMgr.login.GetLoginSessionID() != ""));
                 Assert.Equal(NetDef.NetPhase.LOGIN, MyGirl.netMgr.GetNetPhase());
+
+                // The server drops the link with no message: the read of 0 bytes is the net error
+                // at once, with no heartbeat.
+                server.LoginConnections().Single().Close();
+                Assert.True(Boot.Until(() => MyGirl.netMgr.GetNetPhase() == NetDef.NetPhase.NULL));
+                Assert.StartsWith("网络异常：Read failure", Flow.TipText());
+                Assert.Equal("", MyGirl.dataMgr.login.GetLoginSessionID());
             }
         }
     }
