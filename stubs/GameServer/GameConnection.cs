@@ -2,7 +2,7 @@
 // connected client. This part handles the session, login, resource list, loading, player info,
 // heartbeat and close requests; every other request id goes to HandleYJ, which
 // GameConnection.YJ.cs implements. Replies are written with SteamDWDLL.InStream in exactly the
-// order their SC_ constructors read them (003_RenveVik/src/RenveVik/SCReplies.cs), opcodes from
+// order their SC_ constructors read them (src/RenveVik/SCReplies.cs), opcodes from
 // RenveVik/MessageHandler.cs. Handlers run under lock (server.State).
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the login server (LoginProtocolClient). One instance per
 // connected client. Requests are read with SteamDWDLL.OutStream in the field order of the client's
 // CS_ write(); replies are written with SteamDWDLL.InStream in the order of the SC_ constructors
-// (003_RenveVik/src/LoginProtocolClient/LoginPackets.cs). Results follow CommandLogin /
+// (src/LoginProtocolClient/LoginPackets.cs). Results follow CommandLogin /
 // SceneLoginErrorTip: 0 ok; -1 unknown user / wrong password / name taken; -2 empty name or
 // password; -3 empty userinfo; -4 banned; <= -20 (Settings.ForcedLoginResult) billboard notices.
 using System;
