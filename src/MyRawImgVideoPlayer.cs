@@ -182,7 +182,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
     }
 
     //准备VideoClip
-    public void SetVideoClip(VideoClip _clip, bool _isLoop, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetVideoClip(VideoClip _clip, bool _isLoop, long _startFrame = -1, long _endFrame = -1)
     {
         // Ignored unless Init chose VideoClip and _clip is non-null; -1 means no start or pause
         // frame. Both are applied once Prepare completes.
@@ -199,7 +199,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
 
 
     //网络视频
-    public void SetUrlFrame(string _url, bool _isLoop = false, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetUrlFrame(string _url, bool _isLoop = false, long _startFrame = -1, long _endFrame = -1)
     {
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
@@ -215,7 +215,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
     }
 
     //网络视频
-    public void SetUrlTime(string _url, bool _isLoop, double _startTime = (double)-1, long _endFrame = (long)-1)
+    public void SetUrlTime(string _url, bool _isLoop, double _startTime = -1, long _endFrame = -1)
     {
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
@@ -230,7 +230,7 @@ public class MyRawImgVideoPlayer : MonoBehaviour
     }
 
     //准备跳转视频
-    public void SetFrame(long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetFrame(long _startFrame = -1, long _endFrame = -1)
     {
         startFrame = _startFrame;
         endFrame = _endFrame;

@@ -175,7 +175,7 @@ public class MyVideoPlayer : MonoBehaviour
     }
 
     //准备VideoClip
-    public void SetVideoClip(VideoClip _clip, bool _isLoop = true, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetVideoClip(VideoClip _clip, bool _isLoop = true, long _startFrame = -1, long _endFrame = -1)
     {
         // Ignored unless Init chose VideoClip; seeking waits for PrepareComplete.
         if (videoPlayer != null && videoPlayer.source == VideoSource.VideoClip && _clip != null)
@@ -191,7 +191,7 @@ public class MyVideoPlayer : MonoBehaviour
 
 
     //网络视频
-    public void SetUrlFrame(string _url, bool _isLoop, long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetUrlFrame(string _url, bool _isLoop, long _startFrame = -1, long _endFrame = -1)
     {
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
@@ -207,7 +207,7 @@ public class MyVideoPlayer : MonoBehaviour
     }
 
     //网络视频
-    public void SetUrlTime(string _url, bool _isLoop, double _startTime = (double)-1, long _endFrame = (long)-1)
+    public void SetUrlTime(string _url, bool _isLoop, double _startTime = -1, long _endFrame = -1)
     {
         if (videoPlayer != null && videoPlayer.source == VideoSource.Url && !string.IsNullOrEmpty(_url))
         {
@@ -222,7 +222,7 @@ public class MyVideoPlayer : MonoBehaviour
     }
 
     //准备跳转视频
-    public void SetFrame(long _startFrame = (long)-1, long _endFrame = (long)-1)
+    public void SetFrame(long _startFrame = -1, long _endFrame = -1)
     {
         startFrame = _startFrame;
         endFrame = _endFrame;

@@ -137,7 +137,7 @@ public class YJUiActivity : MonoBehaviour
             float _containerHeight = _space;
             for (int i = 0; i < _list.Count; i++)
             {
-                GameObject _itemObj = Instantiate(titleItemPrefab.gameObject, titleList.content.transform) as GameObject;
+                GameObject _itemObj = Instantiate(titleItemPrefab.gameObject, titleList.content.transform);
                 _itemObj.transform.localScale = Vector3.one;
 
                 _itemObj.transform.localPosition = new Vector3(scrollWidth / 2, _posY, 0);

@@ -139,7 +139,7 @@ public class YJUiChapterSelectCharacter : MonoBehaviour
                     YJDataCharacterItem character = MyGirl.sceneMgr.yj.data.character.GetCharacter(characterList[i].id);
                     if (character != null && character.isUnlock == 1)
                     {
-                        GameObject itemObj = Instantiate(selectItemPrefab.gameObject, characterScroll.content.transform) as GameObject;
+                        GameObject itemObj = Instantiate(selectItemPrefab.gameObject, characterScroll.content.transform);
                         itemObj.transform.localScale = Vector3.one;
                         itemObj.transform.localPosition = new Vector3(curMoveX, curMoveY, 0);
 

@@ -171,7 +171,7 @@ public class YJUiCompanyCharacter : MonoBehaviour
                 if (characterList[i].id != MyGirl.configMgr.yj.GetBase().heroineID)
                 {
                     //设置Item基础
-                    GameObject itemObj = Instantiate(cardPrefab.gameObject, cardScroll.content.transform) as GameObject;
+                    GameObject itemObj = Instantiate(cardPrefab.gameObject, cardScroll.content.transform);
                     itemObj.transform.localScale = CARD_SCALE;
                     itemObj.transform.localPosition = new Vector3(moveX, curMoveY, 0);
 
@@ -184,7 +184,7 @@ public class YJUiCompanyCharacter : MonoBehaviour
 
 
                     //设置合成按钮
-                    GameObject composeBtnObj = Instantiate(composeBtnPrefab.gameObject, cardScroll.content.transform) as GameObject;
+                    GameObject composeBtnObj = Instantiate(composeBtnPrefab.gameObject, cardScroll.content.transform);
                     composeBtnObj.transform.localScale = Vector3.one;
                     // Centres the button under the card and places it spaceX below the card's
                     // bottom edge, taking the card position as its top-left corner.

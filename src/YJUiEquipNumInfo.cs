@@ -82,7 +82,7 @@ public class YJUiEquipNumInfo : MonoBehaviour
 	private void CreateItem (int _equipID, int _num)
 	{
 		if (this.itemPrefab != null) {
-			GameObject temp = GameObject.Instantiate (this.itemPrefab.gameObject, this.transform) as GameObject;
+			GameObject temp = GameObject.Instantiate (this.itemPrefab.gameObject, this.transform);
 			// Scale and position are reset so each notice starts at the panel origin, whatever the
 			// prefab's transform.
 			temp.transform.localScale = Vector3.one;

@@ -439,7 +439,7 @@ public class YJUiGuideFunChapter : MonoBehaviour
 
         if (canvas != null)
         {
-            result = Instantiate(_obj, guidePage.transform) as GameObject;
+            result = Instantiate(_obj, guidePage.transform);
             // Forces the copy's scale to one, whatever local scale the original had.
             result.transform.localScale = Vector3.one;
 

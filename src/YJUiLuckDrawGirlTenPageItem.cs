@@ -86,7 +86,7 @@ public class YJUiLuckDrawGirlTenPageItem : MonoBehaviour
 			// with the item count.
 			if (equip.type == 4 || equip.type == 5)
 			{
-				girlID = (int)equip.typevalue;
+				girlID = equip.typevalue;
 			}
 
 			if (equip.type == 5)

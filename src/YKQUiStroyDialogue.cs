@@ -379,7 +379,7 @@ public class YKQUiStroyDialogue : MonoBehaviour
             {
                 for (int i = 0; i < list.Length; i++)
                 {
-                    Color c = (Color)list[i].color;
+                    Color c = list[i].color;
                     c.a = 1f;
                     list[i].color = c;
                 }
@@ -435,7 +435,7 @@ public class YKQUiStroyDialogue : MonoBehaviour
             {
                 for (int i = 0; i < list.Length; i++)
                 {
-                    Color c = (Color)list[i].color;
+                    Color c = list[i].color;
                     c.a = _fade;
                     // Every element gets the same alpha whatever its own starting alpha was; only
                     // values above 1 are capped.

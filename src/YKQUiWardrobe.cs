@@ -157,7 +157,7 @@ public class YKQUiWardrobe : MonoBehaviour
         // stays stopped and hidden until an item's video is played.
         if (MyGirl.resourcesMgr.lab.myRawImgVideoPlayerObj != null)
         {
-            GameObject videoPlayerObj = (GameObject)GameObject.Instantiate(MyGirl.resourcesMgr.lab.myRawImgVideoPlayerObj, this.transform);
+            GameObject videoPlayerObj = GameObject.Instantiate(MyGirl.resourcesMgr.lab.myRawImgVideoPlayerObj, this.transform);
             videoPlayerObj.transform.localScale = Vector3.one;
             videoPlayerObj.transform.localPosition = VIDEO_PLAYER_POS;
             videoPlayerObj.transform.SetSiblingIndex(0);
@@ -247,7 +247,7 @@ public class YKQUiWardrobe : MonoBehaviour
             float maxY = 0;
             for (int i = 0; i < _list.Count; i++)
             {
-                GameObject itemObj = (GameObject)GameObject.Instantiate(MyGirl.sceneMgr.ykq.resources.wardrobeListItem, scroll.content);
+                GameObject itemObj = GameObject.Instantiate(MyGirl.sceneMgr.ykq.resources.wardrobeListItem, scroll.content);
                 itemObj.transform.localScale = Vector3.one;
                 itemObj.transform.localPosition = new Vector3(startX, startY, 0);
                 YKQUiWardrobeListItem item = itemObj.GetComponent<YKQUiWardrobeListItem>();
@@ -559,7 +559,7 @@ public class YKQUiWardrobe : MonoBehaviour
         if (MyGirl.sceneMgr.ykq.resources.wardrobeChangeEffect != null)
         {
             startChangeEffectTime = Time.time;
-            changeEffect = (GameObject)GameObject.Instantiate(MyGirl.sceneMgr.ykq.resources.wardrobeChangeEffect, this.transform);
+            changeEffect = GameObject.Instantiate(MyGirl.sceneMgr.ykq.resources.wardrobeChangeEffect, this.transform);
             changeEffect.transform.localScale = Vector3.one;
             changeEffect.transform.localPosition = VIDEO_PLAYER_POS;
         }

@@ -479,7 +479,7 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 		// No tip is made for an empty description, so such a tap only closes an open tip.
 		if (equipTipPrefab != null && _item != null && string.IsNullOrEmpty (_tip) == false) {
 
-			GameObject obj = Object.Instantiate (equipTipPrefab.gameObject, _item.transform.parent) as GameObject;
+			GameObject obj = Object.Instantiate (equipTipPrefab.gameObject, _item.transform.parent);
 			obj.transform.localScale = Vector3.one;
 
 			equipTip = obj.GetComponent<YJUiEquipTip> ();

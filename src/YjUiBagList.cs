@@ -83,7 +83,7 @@ public class YJUiBagList : MonoBehaviour {
 				for (int i = 0; i < dataList.Count; i++) {
 
 					GameObject obj;
-					obj = Instantiate (bagItemPrefab.gameObject, equipScroll.content.transform)as GameObject;
+					obj = Instantiate (bagItemPrefab.gameObject, equipScroll.content.transform);
 					obj.transform.localScale = Vector3.one;
 
 					obj.transform.localPosition = new Vector3 (posX, posY, 0);

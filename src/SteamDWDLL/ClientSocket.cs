@@ -187,7 +187,7 @@ namespace SteamDWDLL
         {
             while (bufferPool.GetLength() >= 2)
             {
-                int length = (int)bufferPool.ReadShort();
+                int length = bufferPool.ReadShort();
                 if (length < 2)
                 {
                     global::NetService.tools.DebugLog("Socket receive data failure, Reason: invalid package length " + length);
