@@ -201,8 +201,7 @@ public class YKQUiActivityPage : MonoBehaviour
                                 List<string> l5 = new List<string>();
                                 l5.Add(l3[1] + "");
                                 l5.Add(tEquip.name);
-                                List<string> strs = l5;
-                                descText.text += MyGirl.language.ykq.Activity(15, strs) + " (" + ((l4 != null && l4.Count >= 2) ? l4[1] : 0) + "/" + l3[1] + ")";
+                                descText.text += MyGirl.language.ykq.Activity(15, l5) + " (" + ((l4 != null && l4.Count >= 2) ? l4[1] : 0) + "/" + l3[1] + ")";
                                 // A line break is added after every shown goal except the last
                                 // entry, so the text does not end in a blank line.
                                 if (i < l1.Count - 1)
@@ -380,8 +379,7 @@ public class YKQUiActivityPage : MonoBehaviour
                     List<string> l1 = new List<string>();
                     l1.Add(targets[0] + "");
                     l1.Add((targets[0] + targets[1]) + "");
-                    List<string> l2 = l1;
-                    descText.text = MyGirl.language.ykq.Activity(10, l2);
+                    descText.text = MyGirl.language.ykq.Activity(10, l1);
                 }
                 else
                 {

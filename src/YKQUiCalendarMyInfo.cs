@@ -115,8 +115,7 @@ public class YKQUiCalendarMyInfo : MonoBehaviour
                 powerTip.SetActive(true);
                 List<string> _temp = new List<string>();
                 _temp.Add(_time.ToString());
-                List<string> _param = _temp;
-                powerTipText.text = MyGirl.language.General(1, _param);
+                powerTipText.text = MyGirl.language.General(1, _temp);
             }
         }
         else

@@ -46,8 +46,7 @@ public class YKQUiCalendarSelectWeek : MonoBehaviour
             week++;
             List<string> _temp = new List<string>();
             _temp.Add((week + 1).ToString());
-            List<string> _param = _temp;
-            weekText.text = MyGirl.language.General(28, _param);
+            weekText.text = MyGirl.language.General(28, _temp);
             // Events are cleared before the calendar is redrawn for the new week, then its state
             // is checked. The same sequence repeats in the other branches and must stay in step.
             MyGirl.sceneMgr.ykq.ui.calendar.week.DelAllEvent();
@@ -71,8 +70,7 @@ public class YKQUiCalendarSelectWeek : MonoBehaviour
             week--;
             List<string> _temp = new List<string>();
             _temp.Add((week + 1).ToString());
-            List<string> _param = _temp;
-            weekText.text = MyGirl.language.General(28, _param);
+            weekText.text = MyGirl.language.General(28, _temp);
             MyGirl.sceneMgr.ykq.ui.calendar.week.DelAllEvent();
             MyGirl.sceneMgr.ykq.ui.calendar.UpdateCalendarAll(week);
             MyGirl.sceneMgr.ykq.ui.calendar.week.CheckState();
@@ -97,8 +95,7 @@ public class YKQUiCalendarSelectWeek : MonoBehaviour
             week++;
             List<string> _temp = new List<string>();
             _temp.Add((week + 1).ToString());
-            List<string> _param = _temp;
-            weekText.text = MyGirl.language.General(28, _param);
+            weekText.text = MyGirl.language.General(28, _temp);
             MyGirl.sceneMgr.ykq.ui.calendar.week.DelAllEvent();
             MyGirl.sceneMgr.ykq.ui.calendar.UpdateCalendarAll(week);
             MyGirl.sceneMgr.ykq.ui.calendar.week.CheckState();
@@ -108,8 +105,7 @@ public class YKQUiCalendarSelectWeek : MonoBehaviour
             week--;
             List<string> _temp = new List<string>();
             _temp.Add((week + 1).ToString());
-            List<string> _param = _temp;
-            weekText.text = MyGirl.language.General(28, _param);
+            weekText.text = MyGirl.language.General(28, _temp);
             MyGirl.sceneMgr.ykq.ui.calendar.week.DelAllEvent();
             MyGirl.sceneMgr.ykq.ui.calendar.UpdateCalendarAll(week);
             MyGirl.sceneMgr.ykq.ui.calendar.week.CheckState();
@@ -132,8 +128,7 @@ public class YKQUiCalendarSelectWeek : MonoBehaviour
         week = MyGirl.sceneMgr.ykq.data.role.week;
         List<string> _temp = new List<string>();
         _temp.Add((week + 1).ToString());
-        List<string> _param = _temp;
-        weekText.text = MyGirl.language.General(28, _param);
+        weekText.text = MyGirl.language.General(28, _temp);
     }
 
     /// <summary>
