@@ -202,13 +202,13 @@ public class YJUiEquipBuy : MonoBehaviour
 
             // Price type 2 shows the crystal icon and type 3 the gold icon; any other type hides
             // the icon.
-            if (itemData.priceType == 2)
+            if (itemData.priceType == (int)YJDataShopBuyItem.PriceType.DIAMOND)
             {
                 priceIcon.sprite = MyGirl.sceneMgr.yj.resources.GetIconSmall("水晶");
                 priceIcon.SetNativeSize();
                 priceIcon.gameObject.SetActive(true);
             }
-            else if (itemData.priceType == 3)
+            else if (itemData.priceType == (int)YJDataShopBuyItem.PriceType.MONEY)
             {
                 priceIcon.sprite = MyGirl.sceneMgr.yj.resources.GetIconSmall("金币");
                 priceIcon.SetNativeSize();

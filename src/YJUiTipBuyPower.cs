@@ -50,11 +50,11 @@ public class YJUiTipBuyPower : MonoBehaviour {
 
                 // Price type 2 is charged in diamonds and type 3 in gold. Any other type sets tip
                 // to empty, which opens the config error dialog below.
-                if (buyData.priceType == 2) {    //水晶
+                if (buyData.priceType == (int)YJDataShopBuyItem.PriceType.DIAMOND) {    //水晶
                     tip = "您是否花费" + MyGirl.sceneMgr.yj.data.shop.GetPrice(buyData) + "钻石购买";
                     tip += equipData.value + "体力？";
                 }
-                else if (buyData.priceType == 3) {   //金币
+                else if (buyData.priceType == (int)YJDataShopBuyItem.PriceType.MONEY) {   //金币
                     tip = "您是否花费" + MyGirl.sceneMgr.yj.data.shop.GetPrice(buyData) + "金币购买";
                     tip += equipData.value + "体力？";
                 }

@@ -179,13 +179,13 @@ public class YKQUiEquipBuyPage : MonoBehaviour
     {
         // Needs buyData set. Price type 2 shows the diamond icon, 3 the coin icon; any other type
         // leaves the price text as it was.
-        if (buyData.priceType == 2)
+        if (buyData.priceType == (int)YKQDataRole.PriceType.DIAMOND)
         {
             diamondIcon.gameObject.SetActive(true);
             moneyIcon.gameObject.SetActive(false);
             priceText.text = GetPrice(_buyCount).ToString();
         }
-        else if (buyData.priceType == 3)
+        else if (buyData.priceType == (int)YKQDataRole.PriceType.MONEY)
         {
             moneyIcon.gameObject.SetActive(true);
             diamondIcon.gameObject.SetActive(false);

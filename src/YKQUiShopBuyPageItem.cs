@@ -60,9 +60,9 @@ public class YKQUiShopBuyPageItem : MonoBehaviour {
     /// </summary>
     private void ItemClick() {
         MyGirl.sound.PlayBtnSound();
-            if(buyItemData.priceType == 1) { //充值货币
+            if(buyItemData.priceType == (int)YKQDataRole.PriceType.RMB) { //充值货币
                 MyGirl.sdkMgr.Charge(buyItemData.payID, buyItemData.price, buyItemData.priceUSD, buyItemData.itemName, buyItemData.ID, 0, 0);
-            } else if(buyItemData.priceType == 2) {
+            } else if(buyItemData.priceType == (int)YKQDataRole.PriceType.DIAMOND) {
                 OpenBuyMoneyTip();
             }else{
                 MyGirl.commandMgr.ykq.ShopBuy(buyItemData.ID, 1);
