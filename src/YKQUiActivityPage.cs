@@ -154,17 +154,17 @@ public class YKQUiActivityPage : MonoBehaviour
 
             // State 0 shows "go", 1 shows "claim", and 2 shows neither. Any other value keeps both
             // hidden from Clear.
-            if (activityData.state == 0)
+            if (activityData.state == YKQDataActivityDef.STATE_RUNING)
             {
                 goBtn.gameObject.SetActive(true);
                 prizeBtn.gameObject.SetActive(false);
             }
-            else if (activityData.state == 1)
+            else if (activityData.state == YKQDataActivityDef.STATE_FINISH)
             {
                 goBtn.gameObject.SetActive(false);
                 prizeBtn.gameObject.SetActive(true);
             }
-            else if (activityData.state == 2)
+            else if (activityData.state == YKQDataActivityDef.STATE_PRIZE)
             {
                 goBtn.gameObject.SetActive(false);
                 prizeBtn.gameObject.SetActive(false);
@@ -172,13 +172,13 @@ public class YKQUiActivityPage : MonoBehaviour
 
             // Single-goal types pass targetValue into the localized text and append "
             // (current/target)". For example, target 10 with current 4 ends in " (4/10)".
-            if (activityData.type == 1)
+            if (activityData.type == YKQDataActivityDef.TYPE_DIAMOND)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(44, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 2)
+            else if (activityData.type == YKQDataActivityDef.TYPE_BUY_EQUIP_COUNT)
             {
                 // Type 2 lists several item goals as "id,amount;id,amount". Each target entry is
                 // read with the currentValue entry at the same index, so currentValue should list
@@ -217,43 +217,43 @@ public class YKQUiActivityPage : MonoBehaviour
                     descText.text = "";
                 }
             }
-            else if (activityData.type == 3)
+            else if (activityData.type == YKQDataActivityDef.TYPE_BUY_EQUIP)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(2, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 4)
+            else if (activityData.type == YKQDataActivityDef.TYPE_USE_DIAMOND)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(3, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 5)
+            else if (activityData.type == YKQDataActivityDef.TYPE_USE_MONEY)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(4, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 6)
+            else if (activityData.type == YKQDataActivityDef.TYPE_USE_POWER)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(5, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 7)
+            else if (activityData.type == YKQDataActivityDef.TYPE_BUY_POWER)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(6, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 8)
+            else if (activityData.type == YKQDataActivityDef.TYPE_LOGIN)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(7, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 9)
+            else if (activityData.type == YKQDataActivityDef.TYPE_ROLE_INFO)
             {
                 // Eight fixed goal slots, each with its own text key. Both lists need at least
                 // eight numbers, or the text stays empty.
@@ -309,7 +309,7 @@ public class YKQUiActivityPage : MonoBehaviour
                     descText.text = "";
                 }
             }
-            else if (activityData.type == 16)
+            else if (activityData.type == YKQDataActivityDef.TYPE_ADD_ROLE_INFO)
             {
                 // Same eight-slot layout as type 9, but with a different set of text keys.
                 List<int> targets = MyGirl.utilString.CutStringToInt(activityData.targetValue, ',');
@@ -363,13 +363,13 @@ public class YKQUiActivityPage : MonoBehaviour
                 }
                     
             }
-            else if (activityData.type == 10)
+            else if (activityData.type == YKQDataActivityDef.TYPE_CLICK_LINK)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(9, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 11)
+            else if (activityData.type == YKQDataActivityDef.TYPE_LOGIN_TIME)
             {
                 // The target is "a,b", and the text receives a and a+b. For example, "5,10" passes
                 // 5 and 15. No progress figure is shown for this type.
@@ -386,25 +386,25 @@ public class YKQUiActivityPage : MonoBehaviour
                     descText.text = "";
                 }
             }
-            else if (activityData.type == 12)
+            else if (activityData.type == YKQDataActivityDef.TYPE_UNLOCK_VIDEO)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(11, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 13)
+            else if (activityData.type == YKQDataActivityDef.TYPE_UNLOCK_VIDEO_ZX)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(12, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 14)
+            else if (activityData.type == YKQDataActivityDef.TYPE_UNLOCK_VIDEO_ZJM)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);
                 descText.text = MyGirl.language.ykq.Activity(13, l1) + " (" + activityData.currentValue + "/" + activityData.targetValue + ")";
             }
-            else if (activityData.type == 15)
+            else if (activityData.type == YKQDataActivityDef.TYPE_UNLOCK_VIDEO_ZC)
             {
                 List<string> l1 = new List<string>();
                 l1.Add(activityData.targetValue);

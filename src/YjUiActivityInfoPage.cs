@@ -79,36 +79,36 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 		// Each target page code maps to a screen that replaces INDEX. Code 6 only closes the
 		// activity panel. Codes not listed do nothing.
-		if ( this.activityTargetPage == 4 ){		//背包
+		if ( this.activityTargetPage == YJDataActivityDef.PAGE_BAG ){		//背包
 
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.BAG);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 
-		} else if ( this.activityTargetPage == 5 ){ 	//回忆
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_GALLERY ){ 	//回忆
 
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.GALLERY);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 
-		} else if ( this.activityTargetPage == 2 ){		//商店道具
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_SHOP_EQUIP ){		//商店道具
 
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.SHOP_EQUIP);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 
-		} else if ( this.activityTargetPage == 1 ){		//会员充值
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_SHOP_RECHARGE ){		//会员充值
 
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.SHOP_RMB);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 
-		} else if ( this.activityTargetPage == 7 ){		//主线
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_STROY_LINE ){		//主线
 
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.STROY_LINE);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 
-		} else if ( this.activityTargetPage == 6 ){		//不跳转
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_INDEX ){		//不跳转
 
 			MyGirl.sceneMgr.yj.ui.index.activity.Close ();
 
-		} else if ( this.activityTargetPage == 9 ){		//珍藏关卡
+		} else if ( this.activityTargetPage == YJDataActivityDef.PAGE_CHAPTER ){		//珍藏关卡
 			MyGirl.sceneMgr.yj.ui.OpenUi(YJUi.UI_PAGE.CHAPTER);
 			MyGirl.sceneMgr.yj.ui.CloseUi(YJUi.UI_PAGE.INDEX);
 		}
@@ -240,17 +240,17 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 			}
 
 			//按钮
-			if (_data.state == 0) {			//未达成
+			if (_data.state == (int)YJDataActivity.ItemState.CANNOT_GET) {			//未达成
 
 				goPageBtn.gameObject.SetActive (true);
 				prizeBtn.gameObject.SetActive (false);
 
-			} else if (_data.state == 1) {	//可领取
+			} else if (_data.state == (int)YJDataActivity.ItemState.CAN_GET) {	//可领取
 
 				goPageBtn.gameObject.SetActive (false);
 				prizeBtn.gameObject.SetActive (true);
 
-			} else if (_data.state == 2) {	//已领取
+			} else if (_data.state == (int)YJDataActivity.ItemState.GETED) {	//已领取
 
 				goPageBtn.gameObject.SetActive (false);
 				prizeBtn.gameObject.SetActive (false);
@@ -262,13 +262,13 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 
 			//条件说明
-			if ( _data.type == 1 ){		//充值指定数额
+			if ( _data.type == YJDataActivityDef.TYPE_DIAMOND ){		//充值指定数额
 				// Each goal type writes its text and returns. The "(current/target)" part uses the
 				// raw strings.
 				infoText.text = "充值" + _data.targetVal + "钻石 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 				
-			} else if ( _data.type == 2 ){		//购买指定道具
+			} else if ( _data.type == YJDataActivityDef.TYPE_BUY_EQUIP_COUNT ){		//购买指定道具
 
 				// targetVal and currentVal are parallel ';' lists of "equipID,count", and entry i
 				// of one pairs with entry i of the other. For example, target "101,3" with current
@@ -305,37 +305,37 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 				return;
 
-			} else if ( _data.type == 3 ){		//购买道具
+			} else if ( _data.type == YJDataActivityDef.TYPE_BUY_EQUIP ){		//购买道具
 				
 				infoText.text = "购买任意道具" + _data.targetVal + "个 (" + _data.currentVal + "/" + _data.targetVal + ")" ;
 				return;
 
-			} else if ( _data.type == 4 ){		//消耗钻石
+			} else if ( _data.type == YJDataActivityDef.TYPE_USE_DIAMOND ){		//消耗钻石
 				
 				infoText.text = "消耗" + _data.targetVal + "钻石 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 5 ){		//消耗金币
+			} else if ( _data.type == YJDataActivityDef.TYPE_USE_MONEY ){		//消耗金币
 				
 				infoText.text = "消耗" + _data.targetVal + "金币 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 6 ){		//消耗体力
+			} else if ( _data.type == YJDataActivityDef.TYPE_USE_POWER ){		//消耗体力
 				
 				infoText.text = "消耗" + _data.targetVal + "体力 (" + _data.currentVal + "/" + _data.targetVal + ")" ;
 				return;
 
-			} else if ( _data.type == 7 ){		//购买体力
+			} else if ( _data.type == YJDataActivityDef.TYPE_BUY_POWER ){		//购买体力
 				
 				infoText.text = "购买" + _data.targetVal + "次体力 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 8 ){		//累计登录
+			} else if ( _data.type == YJDataActivityDef.TYPE_LOGIN ){		//累计登录
 				
 				infoText.text = "累计登录" + _data.targetVal + "天 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 9 ){		//生活简报
+			} else if ( _data.type == YJDataActivityDef.TYPE_ROLE_INFO ){		//生活简报
 				
 				// The values are "gold,affection". A target of 0 skips that line. For example,
 				// target "5000,0" with current "1200,30" gives only "金币到达5000 (1200/5000)".
@@ -362,7 +362,7 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 				return;
 
-			} else if ( _data.type == 16 ){		//资产简报
+			} else if ( _data.type == YJDataActivityDef.TYPE_ADD_ROLE_INFO ){		//资产简报
 				
 				List<int> targetNumList = MyGirl.utilString.CutStringToInt (_data.targetVal, ',');
 				List<int> currentNumList = MyGirl.utilString.CutStringToInt (_data.currentVal, ',');
@@ -387,12 +387,12 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 				return;
 
-			} else if ( _data.type == 10 ){		//点击直播链接
+			} else if ( _data.type == YJDataActivityDef.TYPE_CLICK_LINK ){		//点击直播链接
 
 				infoText.text = "点击直播链接" + _data.targetVal + "次 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 11 ){		//陪伴时长
+			} else if ( _data.type == YJDataActivityDef.TYPE_LOGIN_TIME ){		//陪伴时长
 				
 				// The first value is the start and the second is added to it for the end. For
 				// example, "20,2" gives "20点到22点在线".
@@ -408,27 +408,27 @@ public class YJUiActivityInfoPage : MonoBehaviour {
 
 				return;
 
-			} else if ( _data.type == 12 ){		//解锁影片
+			} else if ( _data.type == YJDataActivityDef.TYPE_UNLOCK_VIDEO ){		//解锁影片
 				
 				infoText.text = "累计解锁" + _data.targetVal + "个视频 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 				
-			} else if ( _data.type == 13 ){		//解锁主线影片
+			} else if ( _data.type == YJDataActivityDef.TYPE_UNLOCK_VIDEO_ZX ){		//解锁主线影片
 				
 				infoText.text = "解锁" + _data.targetVal + "个主线视频 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 				
-			} else if ( _data.type == 14 ){		//解锁主界面影片
+			} else if ( _data.type == YJDataActivityDef.TYPE_UNLOCK_VIDEO_ZJM ){		//解锁主界面影片
 				
 				infoText.text = "解锁" + _data.targetVal + "个主界面视频 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 				
-			} else if ( _data.type == 15 ){		//解锁珍藏影片
+			} else if ( _data.type == YJDataActivityDef.TYPE_UNLOCK_VIDEO_ZC ){		//解锁珍藏影片
 				
 				infoText.text = "解锁" + _data.targetVal + "个珍藏视频 (" + _data.currentVal + "/" + _data.targetVal + ")";
 				return;
 
-			} else if ( _data.type == 17 ){		//通过关卡
+			} else if ( _data.type == YJDataActivityDef.TYPE_CHAPTER_NODE ){		//通过关卡
 				// targetVal is a chapter id shown as "chapter-order". An unknown id leaves the
 				// number blank.
 				string chapterNum = "";
