@@ -140,12 +140,7 @@ public class YJUiGuide : MonoBehaviour
         {
             isAddSkip = false;
 
-            ConfigDefYJ.YJGuide startConfig = new ConfigDefYJ.YJGuide();
-            startConfig.scene = config.startscene;
-            startConfig.target = config.starttarget;
-            startConfig.isbgclick = 0;
-
-            CreateGuide(startConfig);
+            CreateGuide(LeadInStep(config));
         }
         else
         {
@@ -217,11 +212,7 @@ public class YJUiGuide : MonoBehaviour
             ConfigDefYJ.YJGuide config = MyGirl.configMgr.yj.GetGuide(guideID, skip);
             if (config != null && !isAddSkip)
             {
-                ConfigDefYJ.YJGuide startConfig = new ConfigDefYJ.YJGuide();
-                startConfig.scene = config.startscene;
-                startConfig.target = config.starttarget;
-                startConfig.isbgclick = 0;
-                config = startConfig;
+                config = LeadInStep(config);
             }
             if (config != null)
             {
@@ -230,6 +221,19 @@ public class YJUiGuide : MonoBehaviour
         }
     }
 
+
+    /// <summary>
+    /// The lead-in step for a step with a start target: that target in startscene, with background
+    /// clicks off.
+    /// </summary>
+    private ConfigDefYJ.YJGuide LeadInStep(ConfigDefYJ.YJGuide _config)
+    {
+        ConfigDefYJ.YJGuide startConfig = new ConfigDefYJ.YJGuide();
+        startConfig.scene = _config.startscene;
+        startConfig.target = _config.starttarget;
+        startConfig.isbgclick = 0;
+        return startConfig;
+    }
 
     private void EndGuide()
     {
