@@ -640,9 +640,8 @@ public class LoadingMgr : MonoBehaviour {
                 DataLoadingInfo _info = new DataLoadingInfo();
                 _info.address = item;
                 _info.type = 5;
-                // Reads _video.version, so a name with no local path must still have a video
-                // config entry.
-                _info.version = _video.version;
+                // A name with no config entry and no local path is loaded as version 0.
+                _info.version = _video == null ? 0 : _video.version;
                 loadingInfoList.Add(_info);
 
                 resDic.Add(item,_info);
@@ -656,13 +655,13 @@ public class LoadingMgr : MonoBehaviour {
     /// <param name="item"></param>
     private void CheckRes(string item,bool _hasRes) {
         ConfigDefYJ.YJStoryRes _storyRes = MyGirl.configMgr.yj.GetRes(item);
-        // Assumes GetRes finds an entry for item.
-        if(_hasRes == false || PlayerPrefs.GetInt(item,0) < _storyRes.version) {
+        // A name with no config entry is loaded as version 0 when it is missing.
+        if(_hasRes == false || (_storyRes != null && PlayerPrefs.GetInt(item,0) < _storyRes.version)) {
             if(!resDic.ContainsKey(item)) {
                 DataLoadingInfo _info = new DataLoadingInfo();
                 _info.address = item;
                 _info.type = 2;
-                _info.version = _storyRes.version;
+                _info.version = _storyRes == null ? 0 : _storyRes.version;
                 loadingInfoList.Add(_info);
 
                 resDic.Add(item,_info);

@@ -120,6 +120,7 @@ public class YJUiChapterNodeImg : MonoBehaviour
         if (curChapter != null && !string.IsNullOrEmpty(curChapter.mapicon) && curChapter.mapicon != "0")
         {
             this.gameObject.SetActive(true);
+            icon.texture = MyGirl.resourcesMgr.load.GetIconResources(curChapter.mapicon);
         }
         else
         {

@@ -100,9 +100,9 @@ public class YJUiGalleryVideoListItem : MonoBehaviour{
         MyGirl.sound.PlayBtnSound();
         if(data!=null)
         {
-            // Item unlock is offered for types 2 and 4. The prompt opens only when the item config
-            // is found.
-            if(data.videotype == 2||data.videotype==4){
+            // Item unlock is offered for types 2, 4 and 6, as UpdateUi shows it. The prompt opens
+            // only when the item config is found.
+            if(data.videotype == 2||data.videotype==4||data.videotype==6){
                 ConfigDefYJ.YJEquip _equip = MyGirl.configMgr.yj.GetEquip(data.itemid);
                 if(_equip!=null){
                     string _t = "是否消耗" + data.itemnum.ToString() + "个" + _equip.name + "解锁？";
@@ -193,6 +193,8 @@ public class YJUiGalleryVideoListItem : MonoBehaviour{
                     this.nameText.gameObject.SetActive(true);
                     this.lockImg.gameObject.SetActive(false);
                     this.priceIcon.gameObject.SetActive(false);
+                    this.equipBtn.gameObject.SetActive(false);
+                    this.equipText.gameObject.SetActive(false);
                 } else {
                     this.nameText.gameObject.SetActive(false);
                     this.lockImg.gameObject.SetActive(true);
@@ -296,7 +298,8 @@ public class YJUiGalleryVideoListItem : MonoBehaviour{
     public void Unselect()
     {
         this.unselectBtn.gameObject.SetActive(false);
-        this.selectBtn.gameObject.SetActive(true);
+        // Only owned videos can be selected, as UpdateUi shows it.
+        this.selectBtn.gameObject.SetActive(this.data!=null&&MyGirl.sceneMgr.yj.data.video.IsHave(data.id));
         this.playBtn.gameObject.SetActive(false);
         this.itemImg.transform.localScale = Vector3.one;
         // Undoes the x shift applied by SelectItem.

@@ -476,11 +476,11 @@ public class ZL_StringCodeAnalysisExpression
             {
                 if (MyGirl.stringCode.variable.IsVariable(list[i]))
                 {
-                    list[i] = MyGirl.stringCode.variable.GetVariable(list[i]).ToString();
+                    list[i] = MyGirl.stringCode.variable.GetVariable(list[i]).ToString(CultureInfo.InvariantCulture);
                 }
                 else if (MyGirl.stringCode.temp.IsTemp(list[i]))
                 {
-                    list[i] = MyGirl.stringCode.temp.GetTemp(list[i]).ToString();
+                    list[i] = MyGirl.stringCode.temp.GetTemp(list[i]).ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {

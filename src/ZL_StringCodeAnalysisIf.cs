@@ -624,12 +624,12 @@ public class ZL_StringCodeAnalysisIf
                 // 自定义变量
                 if (MyGirl.stringCode.variable.IsVariable(listString[i]))
                 {
-                    listString[i] = MyGirl.stringCode.variable.GetVariable(listString[i]).ToString();
+                    listString[i] = MyGirl.stringCode.variable.GetVariable(listString[i]).ToString(CultureInfo.InvariantCulture);
                 }
                 // 临时变量
                 else if (MyGirl.stringCode.temp.IsTemp(listString[i]))
                 {
-                    listString[i] = MyGirl.stringCode.temp.GetTemp(listString[i]).ToString();
+                    listString[i] = MyGirl.stringCode.temp.GetTemp(listString[i]).ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {

@@ -802,6 +802,19 @@ namespace SteamDWDLL.Tests
             Assert.True(Data.video.IsHave(unlocked.memorylist.Single()));
             Assert.True(card.selectBtn.gameObject.activeSelf);
             Assert.False(card.lockImg.gameObject.activeSelf);
+            Assert.False(card.equipBtn.gameObject.activeSelf);
+            Assert.False(card.equipText.gameObject.activeSelf);
+
+            // A phone video unlocks with its item too; selecting it gives the locked call no
+            // select button.
+            GalleryTab(YJUiGalleryBtnBar.BtnType.DH);
+            card = GalleryCards().Single(c => c.equipBtn.gameObject.activeSelf);
+            Flow.Click(card.equipBtn);
+            TipOk();
+            Assert.True(Data.video.IsHave(Handled<SC_AddMemory>("RtAddGallery").memorylist.Single()));
+            Flow.Click(card.selectBtn);
+            Assert.True(card.playBtn.gameObject.activeSelf);
+            Assert.False(GalleryCards().Single(c => c != card).selectBtn.gameObject.activeSelf);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -139,6 +140,33 @@ namespace SteamDWDLL.Tests
                 Run("{Foo(favor,2)}");
 
                 Assert.Equal(new[] { "Foo 不是一个已经注册的方法" }, errors);
+            }
+        }
+
+        [Fact]
+        public void AFractionalArgumentReachesTheFunctionAsOneNumberWhateverTheCulture()
+        {
+            using (new Boot())
+            {
+                OpenStory(new List<string>());
+                List<string> passed = new List<string>();
+                MyGirl.stringCode.function.Register("Give");
+                MyGirl.stringCode.function.expressionFunction = (f, par) => { passed.Add(par); return 0; };
+                MyGirl.stringCode.function.ifFunction = (f, par) => { passed.Add(par); return true; };
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+                CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator = ",";
+                try
+                {
+                    Run("{t=5/2;Give(3,t)}");
+                    Run("if(Give(3,t))");
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
+
+                Assert.Equal(new[] { "3,2.5", "3,2.5" }, passed);
             }
         }
 
